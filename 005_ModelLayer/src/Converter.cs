@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Xml;
+using System.IO;
+using System.Reflection;
+
+namespace ModelLayer
+{
+    /// <summary>
+    /// Static helpers that write a model as XML, one attribute per readable property marked with an
+    /// XMLAttribute whose Used flag is set.
+    /// </summary>
+    public sealed class Converter
+    {
+        #region Helpers
+
+        /// <summary>
+        /// When the attribute occurs more than once the last match found wins; returns null when
+        /// the property has none.
+        /// </summary>
+        private static T GetAttribute<T>(PropertyInfo propertyInfo) where T : Attribute
+        {
+            T attribute = default(T);
+            foreach (Attribute item in propertyInfo.GetCustomAttributes(typeof(T), true))
+            {
+                attribute = item as T;
+            }
+            return attribute;
+        }
+
+        private static string StreamToString(MemoryStream Stream)
+        {
+            // Decodes with Encoding.Default, so the string only round-trips when the writer used
+            // the same encoding.
+            return Encoding.Default.GetString(Stream.ToArray());
+        }
+
+        #endregion
+
+        #region ToXml 
+        private static void ToXml(Model ModelInstance, XmlWriter Xml)
+        {
+            Type modelInstance = ModelInstance.GetType();
+            Xml.WriteStartElement(modelInstance.Name);
+            foreach (PropertyInfo prop in modelInstance.GetProperties())
+            {
+                if (prop.CanRead)
+                {
+                    // Properties without an XMLAttribute, or with Used false, are left out of the
+                    // output.
+                    XMLAttribute attrib = GetAttribute<XMLAttribute>(prop);
+                    if (attrib != null && attrib.Used)
+                    {
+                        string val = null;
+                        // Only TypeAttribute and DatTimeAttribute values are read; any other
+                        // XMLAttribute kind still writes the attribute, but with an empty value.
+                        if (attrib is TypeAttribute)
+                        {
+                            object value = prop.GetValue(ModelInstance, null);
+                            if (value != null)
+                                val = value.ToString();
+                        }
+                        else if (attrib is DatTimeAttribute)
+                        {
+                            object value = prop.GetValue(ModelInstance, null);
+                            if (value != null)
+                                val = SqlConvertor.DateManager.ToUTCDate((DateTime)value);
+                        }
+                        // Null and empty values are written as an empty attribute, so every marked
+                        // property always appears.
+                        Xml.WriteAttributeString(prop.Name, !string.IsNullOrEmpty(val) ? val : string.Empty);
+                    }
+                }
+            }
+            // Closes the element opened with the runtime type name, so each model is one element
+            // named after its concrete class.
+            Xml.WriteEndElement();
+        }
+
+        public static string ToXml(Model ModelInstance)
+        {
+            string res = null;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                XmlWriterSettings settings = new XmlWriterSettings();
+                // Matches StreamToString, which decodes with the same Encoding.Default.
+                settings.Encoding = Encoding.Default;
+                using (XmlWriter xml = XmlWriter.Create(stream, settings))
+                {
+                    ToXml(ModelInstance, xml);
+                }
+                res = StreamToString(stream);
+            }
+
+            return res;
+        }
+
+        public static string ToXml(Model[] Models)
+        {
+            string res = null;
+            using (MemoryStream stream = new MemoryStream())
+            {
+                XmlWriterSettings settings = new XmlWriterSettings();
+                // This writer encodes as code page 1251 while StreamToString decodes with
+                // Encoding.Default, so text is read back correctly only when the two agree.
+                settings.Encoding = Encoding.GetEncoding(1251);
+                using (XmlWriter xml = XmlWriter.Create(stream, settings))
+                {
+                    Type modelsType = Models.GetType();
+                    // The root name comes from the array's runtime type, e.g. a Stamp[] gives
+                    // "Stamps"; an empty array yields an empty root element.
+                    xml.WriteStartElement(modelsType.Name.Replace("[]", "s"));
+                    foreach (Model m in Models)
+                        ToXml(m, xml);
+                    xml.WriteEndElement();
+                }
+                res = StreamToString(stream);
+            }
+            return res;
+        }
+        #endregion
+    }
+}
