@@ -24,6 +24,13 @@ namespace ModelLayer
         /// </summary>
         public bool IsOptional { get; set; }
 
+        public bool IsPrimaryKey { get; set; }
+
+        /// <summary>
+        /// Служебное поле
+        /// </summary>
+        public bool SysField { get; set; }
+
         /// <summary>
         /// Направление параметра
         /// </summary>
@@ -50,12 +57,13 @@ namespace ModelLayer
         /// <summary>
         /// Primary key bindings default to InputOutput so generated keys can flow back.
         /// </summary>
-        public BindAttribute(String FieldName, SqlDbType DbType, bool IsPrimaryKey)
+        public BindAttribute(String FieldName, SqlDbType DbType, bool isPrimaryKey = false, bool sysField = false)
         {
             this.FieldName = FieldName;
             this.DbType = DbType;
-            this.IsPrimaryKey = IsPrimaryKey;
-            this.ParameterDirection = IsPrimaryKey ? ParameterDirection.InputOutput : ParameterDirection.Input;
+            this.IsPrimaryKey = isPrimaryKey;
+            this.SysField = sysField;
+            this.ParameterDirection = isPrimaryKey ? ParameterDirection.InputOutput : ParameterDirection.Input;
         }
 
         public BindAttribute(String FieldName, SqlDbType DbType, ParameterDirection ParameterDirection)

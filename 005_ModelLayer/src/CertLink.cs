@@ -267,9 +267,9 @@ namespace ModelLayer
             var hash = new HashCode();
             hash.Add(CertLinkId);
             hash.Add(PkiEntityId);
-            // A null array becomes an empty span, so null and an empty array hash alike, just as
-            // they compare alike.
-            hash.AddBytes(CertSerialNum);
+            // A null array adds no bytes, so null and an empty array hash alike, just as they
+            // compare alike.
+            foreach (var b in CertSerialNum ?? Array.Empty<byte>()) hash.Add(b);
             hash.Add(KeyValidFrom);
             hash.Add(KeyValidBefore);
             hash.Add(Blocked);

@@ -30,7 +30,7 @@ public class TypeAttribute : XMLAttribute
 {
     public TypeAttribute() : base() { }
 
-    public TypeAttribute(bool Used) : base(Used) { }
+    public TypeAttribute(bool converter) : base(converter) { }
 }
 
 public class EnumAttribute : XMLAttribute

@@ -7,5 +7,6 @@ public enum SignVerifyResultCode
     /// </summary>
     Unknown,
     Valid,
-    Invalid
+    Invalid,
+    Error
 }

@@ -15,7 +15,7 @@ namespace ModelLayer.Format
             return FormatCertSerialNumber(view.CertSerialNum);
         }
 
-        public static string FormatCertSerialNumber(IReadOnlyCollection<byte> certSerialNum)
+        public static string FormatCertSerialNumber(this IReadOnlyCollection<byte> certSerialNum)
         {
             const int two = 2;
             // Null or empty input yields an empty string, never null. Example: bytes 0x0A, 0xFF
