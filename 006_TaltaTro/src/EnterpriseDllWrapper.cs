@@ -3,6 +3,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.ComTypes;
+using FILETIME = System.Runtime.InteropServices.ComTypes.FILETIME;
 using System.Text;
 
 namespace TaltaTro
@@ -136,6 +137,7 @@ namespace TaltaTro
         /// Managed mirror of the native HSM info record; the field order and SizeConst values must
         /// stay exactly as the native layout expects, or the later fields will read shifted data.
         /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)] // wszLabel is a UTF-16 ByValTStr; Mono reads a char[] ByValArray as single bytes
         public struct HSM_INFO
         {
             public const int LabelSize = 32;
@@ -156,8 +158,8 @@ namespace TaltaTro
             /// UTF-16 label stored inline as 32 wide chars, possibly without a terminator when
             /// full.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = LabelSize, ArraySubType = UnmanagedType.U2)]
-            public char[] wszLabel;
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = LabelSize)]
+            public string wszLabel;
 
             /// <summary>
             /// ASCII enterprise name stored inline as 32 bytes, NUL-terminated unless it is full.
@@ -177,7 +179,7 @@ namespace TaltaTro
                 info.serialNumber.sn = new byte[cbSN];
                 Array.Copy(arSN, info.serialNumber.sn, cbSN);
                 info.permissionFlag = (HSMPermission)wFlags;
-                info.label = new string(wszLabel, 0, GetUnicodeStringSize(wszLabel));
+                info.label = wszLabel;
                 info.enterpriseName = Encoding.ASCII.GetString(szEnterprise, 0, GetASCIIStringSize(szEnterprise));
 
                 return info;

@@ -2,6 +2,7 @@ using CipherRestClient;
 using CipherRestClient.DataTypes;
 using ModelSignProvider;
 using SignLib;
+using SignVerifyResult = ModelSignProvider.SignVerifyResult;
 
 namespace CipherSignProvider
 {

@@ -39,7 +39,7 @@ namespace Validator
     public class HTTPValidator : BaseValidator
     {
         public HTTPValidator() : 
-            base(@"^http(s)?://([\w-]+\.)+[\w-]+?:[\d](/[\w- ./?%&=]*)?$")
+            base(@"^http(s)?://([\w-]+\.)+[\w-]+?:[\d]+(/[\w- ./?%&=]*)?$")
         {
         }
     }
