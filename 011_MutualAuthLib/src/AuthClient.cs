@@ -103,7 +103,7 @@ public class AuthClient : IDisposable
 
             OpenDatabase();
             var objRec = TCiXObjectRec.New(
-                UsedField.uf_crt_key_id);   // Look for cert by its key ID
+                UsedField.OF_SUBJECT_KEY_ID);   // Look for cert by its key ID
             objRec.SubjectKeyID = "";
             for (var i = 0; i < _serverStep1Data.ServerCertID.Length; i++)
             {
@@ -113,7 +113,7 @@ public class AuthClient : IDisposable
 
             objRec.ObjectClass = CiXObjClass.ocCertificates;
             TCiXObjectRec[] recs = null;
-            var result = _ciCtx.EnumDBX509Objects(objRec, ref recs);
+            var result = _ciCtx.EnumDBX509Objects(objRec, out recs);
             if (result.SeverityLevel == CiXResult.TCiXSeverityLevel.sevError)
                 throw new CiXException(result, "EnumDBX509Objects");
             result = _ciCtx.CloseDatabase();
@@ -122,7 +122,7 @@ public class AuthClient : IDisposable
                 throw new ServerCertNotFoundException();
             // Maybe we are looking at the wrong directory 
             if (recs[0].ObjectPofileID !=
-                CixProfile.pf_OCSP_Server)
+                CixProfile.CiX_PF_OCSP)
                 throw new ServerCertInvalidException("Certificate profile does not match");
             // Maybe it's not what we expect it to be
             if (recs[0].SubjectEMail != _allowedServerEmail)

@@ -77,7 +77,7 @@ public abstract class AuthServer : IDisposable
 		                                       certDBServerHost,
 		                                       _initializationParameters.CAParams.DBLogin,
 		                                       _initializationParameters.CAParams.DBPassword);
-		if (result.SeverityLevel == ESeverityLevel.sevError)
+		if (result.SeverityLevel == CiXResult.TCiXSeverityLevel.sevError)
 			throw new CiXException(result, "OpenDataBase");
 	}
 /// <summary>
@@ -115,14 +115,14 @@ public abstract class AuthServer : IDisposable
 
 			/* читается сертификат и формируется строка для базы */
 			OpenDatabase();
-			FilterRecord                = TCiXObjectRec.New(UsedField.fldSubjectKeyID);
+			FilterRecord                = TCiXObjectRec.New(UsedField.OF_SUBJECT_KEY_ID);
 			FilterRecord.SubjectKeyID   = "";
 			for (int i = 0; i < _clientStep1Data.ClientCertID.Length; i++)
 				FilterRecord.SubjectKeyID += $"{_clientStep1Data.ClientCertID[i]:X2}";
 
-			FilterRecord.ObjectClass = CiXObjClass.ocCert;
-			CiXResult result         = _ciCtx.EnumDBX509Objects(FilterRecord, ref pObjectRecords);
-			if (result.SeverityLevel == ESeverityLevel.sevError)
+			FilterRecord.ObjectClass = CiXObjClass.ocCertificates;
+			CiXResult result         = _ciCtx.EnumDBX509Objects(FilterRecord, out pObjectRecords);
+			if (result.SeverityLevel == CiXResult.TCiXSeverityLevel.sevError)
 				throw new CiXException(result, nameof(_ciCtx.EnumDBX509Objects));
 			result = _ciCtx.CloseDatabase();
 

@@ -1,0 +1,13 @@
+namespace ErrorLib
+{
+    /// <summary>
+    /// Серйозність помилки, що показується користувачу
+    /// </summary>
+    public enum NorleRaSeverity
+    {
+        /// <summary>
+        /// Помилка
+        /// </summary>
+        Error
+    }
+}

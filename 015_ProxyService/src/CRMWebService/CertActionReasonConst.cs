@@ -1,0 +1,9 @@
+namespace ProxyService.CRMWebService;
+
+/// <summary>
+/// Source of the reason of a CA action (PkiRequestConfig.ReasonSource), a byte like
+/// CAActionsHistory.CertActionReasonId; no caller names a member yet.
+/// </summary>
+public enum CertActionReasonConst : byte
+{
+}

@@ -1,0 +1,4 @@
+-- Stand-in for the CRM service's database: schema and seed data of its SQLite database, run at each start.
+-- One table per view or entity the stand-in serves, its columns named as the model's [Bind]
+-- fields (ModelViewFactory reads rows by those names); dates as text 'yyyy-MM-dd HH:mm:ss'.
+-- Each table is followed by its seed rows.

@@ -1,0 +1,41 @@
+using System.IO;
+using CustLib.PKI;
+using CustLib.PKISettings;
+using ProxyService;
+using ProxyService.Tests;
+using SettingsLib.Settings;
+using Xunit;
+
+namespace ClientLibs.Tests
+{
+    public class PkiCipherCfgTests : IClassFixture<ServiceStandIn>
+    {
+        private class TestSettings : CipherPKICfg, CRMSettings
+        {
+            public string CipherPKIPathDB { get; set; }
+            public string CipherPKIServerHost { get; set; }
+            public string CipherPKIDataBaseLogin { get; set; }
+            public string CipherPKIDataBasePassword { get; set; }
+            public string CipherCaaSCaId { get; set; }
+            public string CipherCaaSBaseAddress { get; set; }
+            public string CipherCaaSAccessToken { get; set; }
+            public string UpdateURL { get; set; }
+            public void Save() { }
+        }
+
+        [Fact]
+        public void LoadSettingsFromService_FillsProvidedSettingsAndKeepsTheRest()
+        {
+            var settings = new TestSettings { CipherCaaSCaId = "ca-1" };
+
+            PkiCipherCfg.LoadSettingsFromService(DataSetPager.ServiceUrl, settings, settings);
+
+            Assert.True(File.Exists(settings.CipherPKIPathDB));
+            Assert.Equal("127.0.0.1", settings.CipherPKIServerHost);
+            Assert.Equal("crm", settings.CipherPKIDataBaseLogin);
+            Assert.Equal("crm-db-pwd", settings.CipherPKIDataBasePassword);
+            Assert.True(File.Exists(Path.Combine(settings.UpdateURL, "update.txt")));
+            Assert.Equal("ca-1", settings.CipherCaaSCaId);
+        }
+    }
+}
