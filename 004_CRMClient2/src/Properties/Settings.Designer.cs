@@ -25,10 +25,10 @@ namespace CRMClient2.Properties {
         /// <summary>
         /// Gets or sets the URL of the database service endpoint.
         /// </summary>
-        /// <returns>The database service URL, or empty string if not configured.</returns>
+        /// <returns>The database service URL; by default the service stand-in on this machine.</returns>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:5087")]
         public string DataBaseServiceUrl {
             get {
                 return ((string)(this["DataBaseServiceUrl"]));
@@ -1221,6 +1221,10 @@ namespace CRMClient2.Properties {
         string CustLib.PKISettings.CipherPKICfg.CipherCaaSAccessToken { get { return null; } set { } }
         protected override void OnSettingsLoaded(object sender, System.Configuration.SettingsLoadedEventArgs e)
         {
+            // Mono's Save writes a setting that still holds its default as an empty value;
+            // assigning every setting its own value makes Save write the real one.
+            foreach (global::System.Configuration.SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
             BaseLib.FindFilters.FindOrderField.DefaultMatchingMode = DefNamesMatchingMode;
             BaseLib.FindFilters.FindOrderField.ApplyPatternTrim = ApplySearchPatternTrim;
 

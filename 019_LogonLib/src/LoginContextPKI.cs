@@ -1,0 +1,20 @@
+using BaseLib;
+
+namespace LogonLib
+{
+    /// <summary>
+    /// Контекст входу за ключовим контейнером
+    /// </summary>
+    public class LoginContextPKI : LoginContext
+    {
+        /// <summary>
+        /// Сервер дозволив лише зміну пароля оператора
+        /// </summary>
+        public bool PwdChangeOnly { get; internal set; }
+
+        /// <summary>
+        /// Пароль оператора скинуто (тому його треба змінити)
+        /// </summary>
+        public bool PwdWasReset { get; internal set; }
+    }
+}

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace LogonLib
+{
+    /// <summary>
+    /// Вікно входу: ключовий контейнер, його пароль і пароль оператора
+    /// </summary>
+    public partial class LoginFormPKI : Form
+    {
+        private readonly Func<string> _serviceUrl;
+        private readonly Func<LoginFormPKI, LoginContextPKI> _accept;
+
+        /// <summary>
+        /// Кнопка "Налаштування"; sender — це вікно
+        /// </summary>
+        public event EventHandler ConfigRequest;
+
+        public string ContainerPath { get { return edtContainer.Text; } }
+        public string ContainerPassword { get { return edtContainerPwd.Text; } }
+        public string OperatorPassword { get { return edtOperatorPwd.Text; } }
+
+        /// <summary>
+        /// Контекст після успішного входу; null, якщо вікно скасовано
+        /// </summary>
+        public LoginContextPKI LoginContext { get; private set; }
+
+        /// <summary>
+        /// Помилка входу, з якою вікно закрилось
+        /// </summary>
+        public Exception Error { get; private set; }
+
+        /// <param name="accept">виконує вхід; null — вхід не відбувся, вікно лишається відкритим</param>
+        public LoginFormPKI(string lastContainer, Func<string> serviceUrl, Func<LoginFormPKI, LoginContextPKI> accept)
+        {
+            InitializeComponent();
+            _serviceUrl = serviceUrl;
+            _accept = accept;
+            edtContainer.Text = lastContainer;
+            ShowServiceUrl();
+        }
+
+        private void ShowServiceUrl()
+        {
+            labelService.Text = "Сервіс: " + _serviceUrl();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (!string.IsNullOrEmpty(edtContainer.Text))
+                edtContainerPwd.Focus();
+        }
+
+        private void btnBrowse_Click(object sender, EventArgs e)
+        {
+            using (var dlg = new OpenFileDialog())
+            {
+                dlg.Title = "Ключовий контейнер";
+                dlg.Filter = "Ключові контейнери (*.p12;*.pfx)|*.p12;*.pfx|Усі файли (*.*)|*.*";
+                if (File.Exists(edtContainer.Text))
+                {
+                    dlg.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(edtContainer.Text));
+                    dlg.FileName = Path.GetFileName(edtContainer.Text);
+                }
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                    edtContainer.Text = dlg.FileName;
+            }
+        }
+
+        private void btnSettings_Click(object sender, EventArgs e)
+        {
+            ConfigRequest?.Invoke(this, EventArgs.Empty);
+            ShowServiceUrl();
+        }
+
+        private void btnOk_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                LoginContext = _accept(this);
+            }
+            catch (Exception ex)
+            {
+                // The error leaves the window and Login rethrows it to its caller
+                Error = ex;
+                DialogResult = DialogResult.Abort;
+                return;
+            }
+            if (LoginContext != null)
+                DialogResult = DialogResult.OK;
+        }
+    }
+}

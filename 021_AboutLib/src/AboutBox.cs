@@ -1,0 +1,54 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using BaseLib;
+
+namespace AboutLib
+{
+    /// <summary>
+    /// Вікно "Про програму": назва і версія збірки програми та оператор, що увійшов
+    /// </summary>
+    public class AboutBox : Form
+    {
+        private Label labelProduct;
+        private Label labelVersion;
+        private Label labelCopyright;
+        private Label labelDescription;
+        private Label labelOperator;
+        private Button btnOk;
+
+        public AboutBox(Assembly assembly, LoginContext loginContext)
+        {
+            InitializeComponent();
+
+            var product = assembly.GetCustomAttribute<AssemblyProductAttribute>()?.Product ?? assembly.GetName().Name;
+            Text = "Про програму " + product;
+            labelProduct.Text = product;
+            labelVersion.Text = "Версія " + assembly.GetName().Version;
+            labelCopyright.Text = assembly.GetCustomAttribute<AssemblyCopyrightAttribute>()?.Copyright ?? "";
+            labelDescription.Text = assembly.GetCustomAttribute<AssemblyDescriptionAttribute>()?.Description ?? "";
+            labelOperator.Text = "Оператор: " + loginContext?.CurrentOperator?.Login;
+        }
+
+        private void InitializeComponent()
+        {
+            labelProduct = new Label { Location = new Point(12, 12), Size = new Size(360, 20), Font = new Font(Font, FontStyle.Bold) };
+            labelVersion = new Label { Location = new Point(12, 38), Size = new Size(360, 20) };
+            labelCopyright = new Label { Location = new Point(12, 62), Size = new Size(360, 20) };
+            labelDescription = new Label { Location = new Point(12, 86), Size = new Size(360, 40) };
+            labelOperator = new Label { Location = new Point(12, 130), Size = new Size(360, 20) };
+            btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(297, 160), Size = new Size(75, 25) };
+
+            Controls.AddRange(new Control[] { labelProduct, labelVersion, labelCopyright, labelDescription, labelOperator, btnOk });
+            AcceptButton = btnOk;
+            CancelButton = btnOk;
+            ClientSize = new Size(384, 197);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+    }
+}
