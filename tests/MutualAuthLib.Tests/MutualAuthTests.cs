@@ -34,13 +34,13 @@ public class MutualAuthTests
     const string ServiceEmail = "crm-service@crm.example";
     static readonly string Pki = Path.Combine(AppContext.BaseDirectory, "pki");
 
-    static InitializationParams Params(string container, string password, TimeSpan clockBehind = default, TimeSpan? oneStepTimeout = null) => new()
+    internal static InitializationParams Params(string container, string password, TimeSpan clockBehind = default, TimeSpan? oneStepTimeout = null, string caDb = null) => new()
     {
         PKICtx = Path.Combine(Pki, container + ".p12"),
         PKICtxPassword = password,
         TimeCorrection = clockBehind,
         OneStepTimeout = oneStepTimeout ?? TimeSpan.FromMinutes(1),
-        CAParams = new CAConnectionParams { CertDBPath = Path.Combine(Pki, "ca.db"), CertDBServer = "127.0.0.1:3050", DBLogin = "crm", DBPassword = "crm", CaId = "1" }
+        CAParams = new CAConnectionParams { CertDBPath = caDb ?? Path.Combine(Pki, "ca.db"), CertDBServer = "127.0.0.1:3050", DBLogin = "crm", DBPassword = "crm", CaId = "1" }
     };
 
     static byte[] Digest(string password, byte[] salt, byte[] challenge, byte[] clientSalt)
@@ -114,6 +114,33 @@ public class MutualAuthTests
             authServer.Step2(ms.ToArray(), out _, out _);
         });
         Assert.IsType(expected, ex);
+    }
+}
+
+public class RevocationTests
+{
+    [Fact]
+    public async Task CertificateRevokedByAnAdministrator_IsThenRefused()
+    {
+        var pki = Path.Combine(AppContext.BaseDirectory, "pki");
+        var db = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".db");
+        File.Copy(Path.Combine(pki, "ca.db"), db);
+        try
+        {
+            using (var op = new BelsaFen.PKI.CiXCtx())
+            using (var sup = new BelsaFen.PKI.CiXCtx())
+            {
+                Assert.True(op.Load(Path.Combine(pki, "operator.p12"), "operator-pwd").IsSuccessful);
+                Assert.True(op.GetX509ObjectDescriptor(0, out var rec).IsSuccessful);
+                Assert.True(sup.Load(Path.Combine(pki, "supervisor.p12"), "supervisor-pwd").IsSuccessful);
+                Assert.True(sup.OpenDatabase(db, "", "", "").IsSuccessful);
+                Assert.True(sup.ProduceRevokeRequest(BelsaFen.PKI.CixRevokeReason.CiX_REVOKED_STATUS_KEYCOMPROMISE, DateTime.Now, DateTime.Now, rec).IsSuccessful);
+            }
+            using var server = new TestAuthServer(MutualAuthTests.Params("service", "service-pwd", caDb: db));
+            using var client = new AuthClient(MutualAuthTests.Params("operator", "operator-pwd", caDb: db), "crm-service@crm.example");
+            await Assert.ThrowsAsync<ClientCertRevokedException>(async () => await server.Step1(await client.Step1()));
+        }
+        finally { File.Delete(db); }
     }
 }
 
