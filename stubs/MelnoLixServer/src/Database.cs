@@ -8,7 +8,7 @@ using ModelLayer;
 namespace MelnoLixServer;
 
 /// <summary>
-/// An in-memory SQLite database made at each start by running schema.sql (tables and seed rows);
+/// An in-memory SQLite database made at each start by running schema.sql, then views.sql beside it (tables and seed rows);
 /// one connection, kept open for the life of the service, serves every call in turn.
 /// </summary>
 public sealed class Database
@@ -25,7 +25,7 @@ public sealed class Database
         var connection = new SqliteConnection("Data Source=:memory:");
         connection.Open();
         using var command = connection.CreateCommand();
-        command.CommandText = File.ReadAllText(schemaFile);
+        command.CommandText = File.ReadAllText(schemaFile) + "\n" + File.ReadAllText(Path.Combine(Path.GetDirectoryName(schemaFile), "views.sql"));
         command.ExecuteNonQuery();
         return new Database(connection);
     }
@@ -55,6 +55,21 @@ public sealed class Database
             }
         }
         return ModelViewFactory.Create<T>(table.DefaultView);
+    }
+
+    /// <summary>
+    /// Runs statements that change the data (or maintain the database); the count of rows changed.
+    /// </summary>
+    public int Execute(string sql, params (string Name, object Value)[] parameters)
+    {
+        lock (connection)
+        {
+            using var command = connection.CreateCommand();
+            command.CommandText = sql;
+            foreach (var (name, value) in parameters)
+                command.Parameters.AddWithValue(name, value ?? DBNull.Value);
+            return command.ExecuteNonQuery();
+        }
     }
 
     /// <summary>

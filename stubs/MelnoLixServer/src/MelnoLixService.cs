@@ -1,11 +1,12 @@
-// Part of the CRM service stand-in: the operations it serves (the rest are in
-// MelnoLixService.Unimplemented.cs and answer StatusCode.Unimplemented).
+// Part of the CRM service stand-in: the PKI settings and the audit filter; the other operations it
+// serves are in MelnoLixService.*.cs by subject, the rest in MelnoLixService.Unimplemented.cs,
+// answering StatusCode.Unimplemented.
 using DataAccessLayer;
 using MelnoLix;
 
 namespace MelnoLixServer;
 
-public partial class MelnoLixService(IConfiguration configuration, Sessions sessions) : IMelnoLix
+public partial class MelnoLixService(IConfiguration configuration, Sessions sessions, Database database) : IMelnoLix
 {
     /// <summary>
     /// The PKI settings of the client (PkiCipherCfg.LoadSettingsFromService), from the section
@@ -18,8 +19,16 @@ public partial class MelnoLixService(IConfiguration configuration, Sessions sess
     {
         IDictionary<string, string> settings = configuration.GetSection("PKIConfiguration").GetChildren().ToDictionary(
             s => s.Key,
-            s => s.Value.StartsWith("./") ? Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, s.Value)) : s.Value);
+            s => ServicePath(s.Value));
         return new ValueTask<IDictionary<string, string>>(settings);
+    }
+
+    /// <summary>
+    /// A setting's value; one starting with "./" is a path relative to the service's folder, made full.
+    /// </summary>
+    private static string ServicePath(string value)
+    {
+        return value.StartsWith("./") ? Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, value)) : value;
     }
 
     public ValueTask SetAuditEntityViewFilter(Ref<AuditEntityViewFilter> auditEntityViewFilter)
