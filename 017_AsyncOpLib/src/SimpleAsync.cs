@@ -1,6 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using ErrorLib;
+using ErrorLib.ErrorMsg;
 
 namespace AsyncOpLib
 {
@@ -10,20 +12,27 @@ namespace AsyncOpLib
     public static class SimpleAsync
     {
         /// <summary>
-        /// Виконує операцію і чекає її завершення з курсором очікування. Помилка операції
-        /// виникає тут, у потоці вікна, і йде до обробників помилок програми.
+        /// Виконує операцію і чекає її завершення з курсором очікування. Про помилку операції
+        /// повідомляє вікно помилки (ExceptionForm), після чого повертається як після успіху.
         /// </summary>
         public static void Execute(Func<ValueTask> action)
         {
             var cursor = Cursor.Current;
-            Cursor.Current = Cursors.WaitCursor;
             try
             {
-                action().AsTask().GetAwaiter().GetResult();
+                Cursor.Current = Cursors.WaitCursor;
+                try
+                {
+                    action().AsTask().GetAwaiter().GetResult();
+                }
+                finally
+                {
+                    Cursor.Current = cursor;
+                }
             }
-            finally
+            catch (Exception ex)
             {
-                Cursor.Current = cursor;
+                ExceptionForm.Show(NorleRaSeverity.Error, NorleRaFacilityCode.CRMClient, NorleRaErrorCode.Unexpected, ex);
             }
         }
     }

@@ -1,4 +1,5 @@
 using BaseLib;
+using ModelLayer;
 
 namespace LogonLib
 {
@@ -7,6 +8,13 @@ namespace LogonLib
     /// </summary>
     public class LoginContextPKI : LoginContext
     {
+        internal LoginContextPKI(Operator currentOperator, OpRole currentOperatorRole, string containerPath)
+        {
+            CurrentOperator = currentOperator;
+            CurrentOperatorRole = currentOperatorRole;
+            ContainerPath = containerPath;
+        }
+
         /// <summary>
         /// Сервер дозволив лише зміну пароля оператора
         /// </summary>

@@ -13,6 +13,7 @@ namespace LogonLib
         private Label labelOperatorPwd;
         private TextBox edtOperatorPwd;
         private Label labelService;
+        private Label labelRefusal;
         private Button btnSettings;
         private Button btnOk;
         private Button btnCancel;
@@ -27,6 +28,7 @@ namespace LogonLib
             labelOperatorPwd = new Label();
             edtOperatorPwd = new TextBox();
             labelService = new Label();
+            labelRefusal = new Label();
             btnSettings = new Button();
             btnOk = new Button();
             btnCancel = new Button();
@@ -89,9 +91,16 @@ namespace LogonLib
             labelService.Name = "labelService";
             labelService.Size = new Size(420, 20);
             // 
+            // labelRefusal
+            // 
+            labelRefusal.ForeColor = Color.DarkRed;
+            labelRefusal.Location = new Point(12, 124);
+            labelRefusal.Name = "labelRefusal";
+            labelRefusal.Size = new Size(420, 40);
+            // 
             // btnSettings
             // 
-            btnSettings.Location = new Point(12, 132);
+            btnSettings.Location = new Point(12, 172);
             btnSettings.Name = "btnSettings";
             btnSettings.Size = new Size(110, 25);
             btnSettings.TabIndex = 6;
@@ -100,7 +109,7 @@ namespace LogonLib
             // 
             // btnOk
             // 
-            btnOk.Location = new Point(246, 132);
+            btnOk.Location = new Point(246, 172);
             btnOk.Name = "btnOk";
             btnOk.Size = new Size(90, 25);
             btnOk.TabIndex = 4;
@@ -110,7 +119,7 @@ namespace LogonLib
             // btnCancel
             // 
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new Point(342, 132);
+            btnCancel.Location = new Point(342, 172);
             btnCancel.Name = "btnCancel";
             btnCancel.Size = new Size(90, 25);
             btnCancel.TabIndex = 5;
@@ -120,9 +129,9 @@ namespace LogonLib
             // 
             AcceptButton = btnOk;
             CancelButton = btnCancel;
-            ClientSize = new Size(444, 169);
+            ClientSize = new Size(444, 209);
             Controls.AddRange(new Control[] { labelContainer, edtContainer, btnBrowse, labelContainerPwd, edtContainerPwd,
-                labelOperatorPwd, edtOperatorPwd, labelService, btnSettings, btnOk, btnCancel });
+                labelOperatorPwd, edtOperatorPwd, labelService, labelRefusal, btnSettings, btnOk, btnCancel });
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

@@ -41,6 +41,15 @@ namespace LogonLib
             ShowServiceUrl();
         }
 
+        /// <summary>
+        /// Показує у вікні, чому вхід не відбувся; null прибирає попередню причину
+        /// </summary>
+        public void ShowRefusal(string reason)
+        {
+            labelRefusal.Text = reason;
+            labelRefusal.Refresh();
+        }
+
         private void ShowServiceUrl()
         {
             labelService.Text = "Сервіс: " + _serviceUrl();

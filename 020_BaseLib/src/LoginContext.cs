@@ -18,6 +18,11 @@ namespace BaseLib
         /// </summary>
         public OpRole CurrentOperatorRole { get; protected set; }
 
+        /// <summary>
+        /// Ключовий контейнер, яким оператор увійшов
+        /// </summary>
+        public string ContainerPath { get; protected set; }
+
         public virtual void Dispose()
         {
         }

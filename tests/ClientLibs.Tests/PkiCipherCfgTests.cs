@@ -19,6 +19,7 @@ namespace ClientLibs.Tests
             public string CipherCaaSCaId { get; set; }
             public string CipherCaaSBaseAddress { get; set; }
             public string CipherCaaSAccessToken { get; set; }
+            public string AuthCertEmail { get; set; }
             public string UpdateURL { get; set; }
             public void Save() { }
         }
@@ -34,6 +35,7 @@ namespace ClientLibs.Tests
             Assert.Equal("127.0.0.1", settings.CipherPKIServerHost);
             Assert.Equal("crm", settings.CipherPKIDataBaseLogin);
             Assert.Equal("crm-db-pwd", settings.CipherPKIDataBasePassword);
+            Assert.Equal("crm-service@crm.example", settings.AuthCertEmail);
             Assert.True(File.Exists(Path.Combine(settings.UpdateURL, "update.txt")));
             Assert.Equal("ca-1", settings.CipherCaaSCaId);
         }

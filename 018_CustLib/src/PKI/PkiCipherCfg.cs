@@ -31,6 +31,7 @@ namespace CustLib.PKI
             if (cfg.TryGetValue("CipherCaaSBaseAddress", out value)) pkiCfg.CipherCaaSBaseAddress = value;
             if (cfg.TryGetValue("CipherCaaSAccessToken", out value)) pkiCfg.CipherCaaSAccessToken = value;
             if (cfg.TryGetValue("CipherCaaSCaId", out value)) pkiCfg.CipherCaaSCaId = value;
+            if (cfg.TryGetValue("AuthCertEmail", out value)) pkiCfg.AuthCertEmail = value;
             if (cfg.TryGetValue("UpdateURL", out value)) crmSettings.UpdateURL = value;
         }
     }

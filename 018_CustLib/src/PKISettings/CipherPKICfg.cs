@@ -42,5 +42,11 @@ namespace CustLib.PKISettings
         /// Токен доступу до сервісу CaaS
         /// </summary>
         string CipherCaaSAccessToken { get; set; }
+
+        /// <summary>
+        /// E-mail сертифіката сервісу, з яким клієнт погоджується на взаємну автентифікацію
+        /// (те саме налаштування, що й LoginSettings.AuthCertEmail)
+        /// </summary>
+        string AuthCertEmail { get; set; }
     }
 }

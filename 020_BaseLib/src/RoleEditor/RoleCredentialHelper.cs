@@ -1,5 +1,3 @@
-using System;
-
 namespace BaseLib.RoleEditor
 {
     /// <summary>
@@ -7,9 +5,13 @@ namespace BaseLib.RoleEditor
     /// </summary>
     public static class RoleCredentialHelper
     {
+        /// <summary>
+        /// Показує ролі посадових осіб і їхні повноваження; зміни діють на сервісі одразу
+        /// </summary>
         public static void EditRoleCredential()
         {
-            throw new NotImplementedException("RoleCredentialHelper.EditRoleCredential: наступний етап");
+            using (var form = new RoleCredentialForm())
+                form.ShowDialog();
         }
     }
 }

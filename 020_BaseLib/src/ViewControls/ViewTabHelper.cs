@@ -1,4 +1,4 @@
-using System;
+using System.Drawing;
 using System.Windows.Forms;
 using BaseLib.Navigate;
 
@@ -9,79 +9,110 @@ namespace BaseLib.ViewControls
     /// </summary>
     public static class ViewTabHelper
     {
+        /// <summary>
+        /// Колір значка вкладки; індекс кольору — індекс зображення вкладки в ImageList
+        /// </summary>
+        private static readonly Color[] TabColors =
+        {
+            Color.SteelBlue, Color.RoyalBlue, Color.SlateGray, Color.Teal, Color.SeaGreen, Color.OliveDrab, Color.DarkGreen,
+            Color.DarkOrange, Color.Goldenrod, Color.Peru, Color.Firebrick, Color.Crimson, Color.MediumPurple, Color.DarkSlateBlue
+        };
+
+        /// <summary>
+        /// Заповнює список зображень вкладок значками-заглушками: кольорове коло для кожного перегляду
+        /// </summary>
         public static void InitializeTabImageList(ImageList imageList)
         {
-            throw new NotImplementedException("ViewTabHelper.InitializeTabImageList: наступний етап");
+            foreach (var color in TabColors)
+            {
+                var image = new Bitmap(imageList.ImageSize.Width, imageList.ImageSize.Height);
+                using (var graphics = Graphics.FromImage(image))
+                using (var brush = new SolidBrush(color))
+                {
+                    graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                    graphics.FillEllipse(brush, 2, 2, image.Width - 4, image.Height - 4);
+                }
+                imageList.Images.Add(image);
+            }
+        }
+
+        private static ViewNavTable AddTab(TabControl c, ViewNavTable view, string caption, int imageIndex)
+        {
+            var page = new TabPage(caption) { ImageIndex = imageIndex };
+            view.Dock = DockStyle.Fill;
+            page.Controls.Add(view);
+            c.TabPages.Add(page);
+            return view;
         }
 
         public static ViewNavTable AddTabPhysicalPerson(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabPhysicalPerson: наступний етап");
+            return AddTab(c, new ViewPhysicalPerson(), "Фізичні особи", 0);
         }
 
         public static ViewNavTable AddTabOfficialPerson(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOfficialPerson: наступний етап");
+            return AddTab(c, new ViewOfficialPerson(), "Посадові особи", 1);
         }
 
         public static ViewNavTable AddTabOrgDecree(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOrgDecree: наступний етап");
+            return AddTab(c, new ViewOrgDecree(), "Накази", 2);
         }
 
         public static ViewNavTable AddTabOrgPos(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOrgPos: наступний етап");
+            return AddTab(c, new ViewOrganizationPosition(), "Посади", 3);
         }
 
         public static ViewNavTable AddTabOrgUnit(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOrgUnit: наступний етап");
+            return AddTab(c, new ViewOrganizationUnit(), "Підрозділи", 4);
         }
 
         public static ViewNavTable AddTabOrgRole(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOrgRole: наступний етап");
+            return AddTab(c, new ViewOrgRole(), "Ролі", 5);
         }
 
         public static ViewNavTable AddTabOrganization(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOrganization: наступний етап");
+            return AddTab(c, new ViewOrganization(), "Організації", 6);
         }
 
         public static ViewNavTable AddTabPkiEndEntitty(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabPkiEndEntitty: наступний етап");
+            return AddTab(c, new ViewPkiEndEntity(), "Суб'єкти PKI", 7);
         }
 
         public static ViewNavTable AddTabKeysDev(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabKeysDev: наступний етап");
+            return AddTab(c, new ViewKeysDevice(), "Носії ключів", 8);
         }
 
         public static ViewNavTable AddTabDeferredStaffJob(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabDeferredStaffJob: наступний етап");
+            return AddTab(c, new ViewDeferredStaffJob(), "Відкладені кадрові дії", 9);
         }
 
         public static ViewNavTable AddTabCertificateLink(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabCertificateLink: наступний етап");
+            return AddTab(c, new ViewCertificateLink(), "Сертифікати", 10);
         }
 
         public static ViewNavTable AddTabCAActionsHistory(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabCAActionsHistory: наступний етап");
+            return AddTab(c, new ViewCAActionsHistory(), "Дії ЦС", 11);
         }
 
         public static ViewNavTable AddTabOperator(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabOperator: наступний етап");
+            return AddTab(c, new ViewOperator(), "Оператори", 12);
         }
 
         public static ViewNavTable AddTabRAOffice(TabControl c)
         {
-            throw new NotImplementedException("ViewTabHelper.AddTabRAOffice: наступний етап");
+            return AddTab(c, new ViewRAOffice(), "Пункти реєстрації", 13);
         }
     }
 }

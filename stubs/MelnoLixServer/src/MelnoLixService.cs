@@ -12,7 +12,8 @@ public partial class MelnoLixService(IConfiguration configuration, Sessions sess
     /// The PKI settings of the client (PkiCipherCfg.LoadSettingsFromService), from the section
     /// "PKIConfiguration" of appsettings.json, each under the name of the client's setting:
     /// CipherPKIPathDB (the CA database file), CipherPKIServerHost, CipherPKIDataBaseLogin,
-    /// CipherPKIDataBasePassword (of the CA database) and UpdateURL (the update location). A value
+    /// CipherPKIDataBasePassword (of the CA database), UpdateURL (the update location) and AuthCertEmail
+    /// (the e-mail of the service's own certificate, which the client checks at sign-in). A value
     /// starting with "./" is a path relative to the service's folder and goes out as a full path.
     /// </summary>
     public ValueTask<IDictionary<string, string>> GetPKIConfiguration()

@@ -1,5 +1,5 @@
 // Stand-in for the CRM service (the server side of MelnoLix.IMelnoLix): code-first gRPC over
-// gRPC-Web on HTTP/1.1, its data in SQLite made afresh at each start from schema.sql.
+// gRPC-Web on HTTP/1.1, its data in SQLite made afresh at each start from schema.sql and views.sql.
 // Start: dotnet MelnoLixServer.dll --urls http://127.0.0.1:PORT
 using MelnoLix;
 using MelnoLixServer;
