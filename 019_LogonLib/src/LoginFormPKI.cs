@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using BaseLib.EntityDialogs;
 using System.Windows.Forms;
 
 namespace LogonLib
@@ -64,18 +65,7 @@ namespace LogonLib
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {
-            using (var dlg = new OpenFileDialog())
-            {
-                dlg.Title = "Ключовий контейнер";
-                dlg.Filter = "Ключові контейнери (*.p12;*.pfx)|*.p12;*.pfx|Усі файли (*.*)|*.*";
-                if (File.Exists(edtContainer.Text))
-                {
-                    dlg.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(edtContainer.Text));
-                    dlg.FileName = Path.GetFileName(edtContainer.Text);
-                }
-                if (dlg.ShowDialog(this) == DialogResult.OK)
-                    edtContainer.Text = dlg.FileName;
-            }
+            edtContainer.Text = ChangeOperatorPwdForm.BrowseContainer(this, edtContainer.Text);
         }
 
         private void btnSettings_Click(object sender, EventArgs e)

@@ -71,33 +71,7 @@ namespace CRMClient2.Tests
 
         private static readonly Type ProgramType = typeof(FormMain).Assembly.GetType("CRMClient2.Program");
 
-        /// <summary>
-        /// Runs <paramref name="run"/> on its own thread (as the program's UI thread) and hands every
-        /// form that opens there to <paramref name="onForm"/>, which closes it; after 60 s every
-        /// open form is closed.
-        /// </summary>
-        private static void RunUi(Action run, Action<Form> onForm)
-        {
-            Exception error = null;
-            var thread = new Thread(() =>
-            {
-                var until = DateTime.Now.AddSeconds(60);
-                var timer = new System.Windows.Forms.Timer { Interval = 300 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray())
-                        if (DateTime.Now > until) form.Close(); else onForm(form);
-                };
-                timer.Start();
-                try { run(); }
-                catch (Exception ex) { error = ex; }
-                finally { timer.Dispose(); }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (error != null) throw new AggregateException(error);
-        }
+        private static void RunUi(Action run, Action<Form> onForm) => SignIn.RunUi(run, onForm);
 
         private static void RunMain(string serviceUrl)
         {

@@ -142,20 +142,27 @@ namespace BaseLib.EntityDialogs
             }
         }
 
-        private void btnBrowse_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Вибір файлу ключового контейнера; без вибору залишається <paramref name="current"/>
+        /// </summary>
+        public static string BrowseContainer(IWin32Window owner, string current)
         {
             using (var dlg = new OpenFileDialog())
             {
                 dlg.Title = "Ключовий контейнер";
                 dlg.Filter = "Ключові контейнери (*.p12;*.pfx)|*.p12;*.pfx|Усі файли (*.*)|*.*";
-                if (File.Exists(edtContainer.Text))
+                if (File.Exists(current))
                 {
-                    dlg.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(edtContainer.Text));
-                    dlg.FileName = Path.GetFileName(edtContainer.Text);
+                    dlg.InitialDirectory = Path.GetDirectoryName(Path.GetFullPath(current));
+                    dlg.FileName = Path.GetFileName(current);
                 }
-                if (dlg.ShowDialog(this) == DialogResult.OK)
-                    edtContainer.Text = dlg.FileName;
+                return dlg.ShowDialog(owner) == DialogResult.OK ? dlg.FileName : current;
             }
+        }
+
+        private void btnBrowse_Click(object sender, EventArgs e)
+        {
+            edtContainer.Text = BrowseContainer(this, edtContainer.Text);
         }
 
         private void btnOk_Click(object sender, EventArgs e)
