@@ -26,7 +26,7 @@ namespace ProxyService.Tests
         /// <summary>
         /// Steps 1 and 2 with the container NAME.p12 (password NAME-pwd) and the operator's password.
         /// </summary>
-        private static async Task<IMelnoLix.ServerStep2Reply> SignIn(string name, string password)
+        internal static async Task<IMelnoLix.ServerStep2Reply> SignIn(string name, string password)
         {
             var parameters = new InitializationParams
             {
@@ -56,7 +56,7 @@ namespace ProxyService.Tests
             await DataSetPager.Service.ChangeUserPasswordEx(new IMelnoLix.ChangeUserPasswordExRequest(uid.PwdUpdateTS, seed, newHash, digest));
         }
 
-        private static async Task AssertSessionExpired()
+        internal static async Task AssertSessionExpired()
         {
             var ex = await Assert.ThrowsAsync<RpcException>(async () => await DataSetPager.Service.GetCurrentOperatorId());
             Assert.Equal(WSErrorCode.SessionExpired, WSErrorDecoder.ExtractCode(ex));
@@ -132,6 +132,23 @@ namespace ProxyService.Tests
             var log = await service.srvGetMaintenanceJobLog(job);
             Assert.Equal(runs + 1, log.Length);
             Assert.Equal(1, log[0].RunStatus);
+        }
+    }
+
+    /// <summary>
+    /// On a service of its own: a timeout of 0 minutes leaves every session idle too long.
+    /// </summary>
+    public class SessionTimeoutTests : IClassFixture<ServiceStandIn>
+    {
+        [Fact]
+        public async Task ASessionIdleLongerThanTheTimeoutExpires()
+        {
+            await SignInTests.SignIn("supervisor", "supervisor-pass");
+            var options = await DataSetPager.Service.GetConfigOptions();
+            options.SessionTimeout = 0;
+            await DataSetPager.Service.SetConfigOptions(options);
+            await Task.Delay(50);
+            await SignInTests.AssertSessionExpired();
         }
     }
 }
