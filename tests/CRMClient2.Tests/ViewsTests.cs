@@ -185,5 +185,37 @@ namespace CRMClient2.Tests
                 "1,2,3,5,6,7,9,10,12",
             }, seen);
         }
+
+        [Fact]
+        public void FileOptions_OnOkReappliesTheSearchOptions_AndTheViewReloads()
+        {
+            Settings.Default.PageSize = 50;
+            Settings.Default.DefNamesMatchingMode = SettingsLib.Settings.NamesMatchingMode.StartsWith;
+            object rowBefore = null, rowAfter = null;
+            try
+            {
+                RunMain("operator", main =>
+                {
+                    rowBefore = Grid(main).Rows[0].DataBoundItem;
+                    Field<ToolStripMenuItem>(main, "menuFileOptions").PerformClick();
+                    rowAfter = Grid(main).Rows[0].DataBoundItem;
+                }, dialog =>
+                {
+                    if (!(dialog is FormSettings))
+                        return;
+                    Find<RadioButton>(dialog, "rbtnContains").Checked = true;
+                    Find<Button>(dialog, "btnOk").PerformClick();
+                });
+            }
+            finally
+            {
+                Settings.Default.DefNamesMatchingMode = SettingsLib.Settings.NamesMatchingMode.StartsWith;
+                Settings.Default.Save();
+            }
+
+            Assert.Equal(SettingsLib.Settings.NamesMatchingMode.Contains, BaseLib.FindFilters.FindOrderField.DefaultMatchingMode);
+            Assert.NotNull(rowAfter);
+            Assert.NotSame(rowBefore, rowAfter);
+        }
     }
 }
