@@ -22,10 +22,7 @@ namespace CRMClient2.Tests
         private readonly ServiceStandIn _service;
         public DialogsTests(ServiceStandIn service) { _service = service; }
 
-        private static ToolStripMenuItem MenuItem(Form main, string name)
-        {
-            return (ToolStripMenuItem)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-        }
+        private static ToolStripMenuItem MenuItem(Form main, string name) => Field<ToolStripMenuItem>(main, name);
 
         /// <summary>
         /// Runs the program signed in as <paramref name="login"/>; <paramref name="inMain"/> runs once

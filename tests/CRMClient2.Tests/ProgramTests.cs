@@ -82,10 +82,7 @@ namespace CRMClient2.Tests
             ProgramType.GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new string[0] });
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
+        private static T Find<T>(Control parent, string name) where T : Control => SignIn.Find<T>(parent, name);
 
         [Fact]
         public void Start_LoadsPkiSettingsFromService_AndShowsSignInWindow_CancelEndsProgram()

@@ -74,8 +74,15 @@ namespace CRMClient2.Tests
         /// </summary>
         public static void Click(Form main, string menuItem)
         {
-            var item = (ToolStripMenuItem)typeof(FormMain).GetField(menuItem, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-            main.BeginInvoke(new MethodInvoker(item.PerformClick));
+            main.BeginInvoke(new MethodInvoker(Field<ToolStripMenuItem>(main, menuItem).PerformClick));
+        }
+
+        /// <summary>
+        /// A control of FormMain by its field name
+        /// </summary>
+        public static T Field<T>(Form main, string name)
+        {
+            return (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
         }
 
         public static T Find<T>(Control parent, string name) where T : Control

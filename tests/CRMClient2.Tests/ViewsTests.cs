@@ -49,11 +49,6 @@ namespace CRMClient2.Tests
             if (error != null) throw new AggregateException(error);
         }
 
-        private static T Field<T>(FormMain main, string name)
-        {
-            return (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
-        }
-
         private static ViewNavTable View(FormMain main)
         {
             return Field<TabControl>(main, "tabControlViews").SelectedTab.Controls.OfType<ViewNavTable>().Single();

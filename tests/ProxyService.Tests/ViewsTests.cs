@@ -1,12 +1,10 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using DataAccessLayer;
 using Grpc.Core;
 using MelnoLix;
 using ModelLayer;
-using MutualAuthLib;
 using Xunit;
 
 namespace ProxyService.Tests
@@ -17,20 +15,7 @@ namespace ProxyService.Tests
     /// </summary>
     public class ViewsTests : IClassFixture<ServiceStandIn>
     {
-        private static async Task SignIn()
-        {
-            var pki = Path.Combine(AppContext.BaseDirectory, "pki");
-            var parameters = new InitializationParams
-            {
-                PKICtx = Path.Combine(pki, "operator.p12"), PKICtxPassword = "operator-pwd", OneStepTimeout = TimeSpan.FromMinutes(1),
-                CAParams = new CAConnectionParams { CertDBPath = Path.Combine(pki, "ca.db"), CertDBServer = "127.0.0.1", DBLogin = "crm", DBPassword = "crm-db-pwd" },
-            };
-            using (var client = new AuthClient(parameters, "crm-service@crm.example"))
-            {
-                var step1 = await DataSetPager.Service.AuthServerStep1(await client.Step1());
-                await DataSetPager.Service.AuthServerStep2(await client.Step2(step1.ServerStep1Data, "operator-pass"));
-            }
-        }
+        private static Task SignIn() => SignInTests.SignIn("operator", "operator-pass");
 
         private static FilterPaged Page(int page, int size) => new FilterPaged(null, new Paged { CurentPage = page, PageSize = size });
 
