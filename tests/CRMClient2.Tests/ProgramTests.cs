@@ -105,24 +105,15 @@ namespace CRMClient2.Tests
             Assert.Null(BaseLib.VolatileStorage.Instance);
         }
 
+        /// <summary>
+        /// Job 13: with nothing at the service address the start still reaches the sign-in window,
+        /// and signing in there reports the service as not answering
+        /// </summary>
         [Fact]
         public void ServiceNotAnswering_IsReportedThroughExceptionForm()
         {
-            string closedPort = "http://127.0.0.1:" + ServiceStandIn.FreePort();
             string report = null;
-            RunUi(() =>
-            {
-                try
-                {
-                    RunMain(closedPort);
-                }
-                catch (TargetInvocationException ex)
-                {
-                    // What the runtime does with an exception that leaves Main
-                    ProgramType.GetMethod("CurrentDomain_UnhandledException", BindingFlags.NonPublic | BindingFlags.Static)
-                        .Invoke(null, new object[] { null, new UnhandledExceptionEventArgs(ex.InnerException, true) });
-                }
-            }, form =>
+            SignIn.RunProgram("http://127.0.0.1:" + ServiceStandIn.FreePort(), form =>
             {
                 if (form.GetType().Name == "ExceptionForm")
                     report = string.Join("\n", form.Controls.Find("txtMessage", true).Select(c => c.Text));
@@ -130,7 +121,7 @@ namespace CRMClient2.Tests
             });
 
             Assert.NotNull(report);
-            Assert.Contains("Unavailable", report);
+            Assert.Contains("Сервіс даних не відповідає", report);
         }
 
         [Theory]

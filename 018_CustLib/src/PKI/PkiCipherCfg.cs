@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using CustLib.PKISettings;
+using Grpc.Core;
 using ProxyService;
 using SettingsLib.Settings;
 
@@ -13,15 +14,25 @@ namespace CustLib.PKI
         /// <summary>
         /// Запитує в сервісу за адресою <paramref name="serviceUrl"/> конфігурацію PKI
         /// (GetPKIConfiguration) і записує її в налаштування PKI та адресу оновлень. Значення, яких
-        /// сервіс не надав, залишаються як були. Налаштування не зберігаються (Save робить той, хто
-        /// викликав).
+        /// сервіс не надав, залишаються як були; коли сервіс недоступний, залишаються всі, щоб
+        /// оператор міг виправити адресу у вікні входу, а інша помилка сервісу виходить до того, хто
+        /// викликав. Налаштування не зберігаються (Save робить той, хто викликав).
         /// </summary>
         public static void LoadSettingsFromService(string serviceUrl, CipherPKICfg pkiCfg, CRMSettings crmSettings)
         {
             DataSetPager.ServiceUrl = serviceUrl;
-            // Empty dictionaries arrive from the service as null
-            IDictionary<string, string> cfg = DataSetPager.Service.GetPKIConfiguration().GetAwaiter().GetResult()
-                ?? new Dictionary<string, string>();
+            IDictionary<string, string> cfg;
+            try
+            {
+                // Empty dictionaries arrive from the service as null
+                cfg = DataSetPager.Service.GetPKIConfiguration().GetAwaiter().GetResult()
+                    ?? new Dictionary<string, string>();
+            }
+            catch (RpcException ex) when (ex.StatusCode == StatusCode.Unavailable
+                || WSErrorDecoder.ExtractCode(ex) == WSErrorCode.ServiceNotAvailable)
+            {
+                return;
+            }
 
             string value;
             if (cfg.TryGetValue("CipherPKIPathDB", out value)) pkiCfg.CipherPKIPathDB = value;
