@@ -29,11 +29,12 @@ namespace ModelLayer
             return attribute;
         }
 
-        private static string StreamToString(MemoryStream Stream)
+        private static string StreamToString(MemoryStream Stream, Encoding Encoding)
         {
-            // Decodes with Encoding.Default, so the string only round-trips when the writer used
-            // the same encoding.
-            return Encoding.Default.GetString(Stream.ToArray());
+            // Decodes with the writer's encoding; the reader skips the byte-order mark the writer
+            // put first.
+            Stream.Position = 0;
+            return new StreamReader(Stream, Encoding).ReadToEnd();
         }
 
         #endregion
@@ -84,13 +85,12 @@ namespace ModelLayer
             using (MemoryStream stream = new MemoryStream())
             {
                 XmlWriterSettings settings = new XmlWriterSettings();
-                // Matches StreamToString, which decodes with the same Encoding.Default.
                 settings.Encoding = Encoding.Default;
                 using (XmlWriter xml = XmlWriter.Create(stream, settings))
                 {
                     ToXml(ModelInstance, xml);
                 }
-                res = StreamToString(stream);
+                res = StreamToString(stream, settings.Encoding);
             }
 
             return res;
@@ -102,8 +102,6 @@ namespace ModelLayer
             using (MemoryStream stream = new MemoryStream())
             {
                 XmlWriterSettings settings = new XmlWriterSettings();
-                // This writer encodes as code page 1251 while StreamToString decodes with
-                // Encoding.Default, so text is read back correctly only when the two agree.
                 settings.Encoding = Encoding.GetEncoding(1251);
                 using (XmlWriter xml = XmlWriter.Create(stream, settings))
                 {
@@ -115,7 +113,7 @@ namespace ModelLayer
                         ToXml(m, xml);
                     xml.WriteEndElement();
                 }
-                res = StreamToString(stream);
+                res = StreamToString(stream, settings.Encoding);
             }
             return res;
         }
