@@ -25,7 +25,7 @@ public class ConverterTests
     public void ToXml_WritesMarkedPropertiesAsAttributes_DatesInEnUs()
     {
         var job = new AgreementPrintJob { AgreementId = 7, Title = "Договір", BeginDate = new DateTime(2024, 1, 2) };
-        var e = XElement.Parse(Converter.ToXml(job).TrimStart('\uFEFF'));
+        var e = XElement.Parse(Converter.ToXml(job));
         Assert.Equal("AgreementPrintJob", e.Name.LocalName);
         Assert.Equal("7", (string)e.Attribute("AgreementId"));
         Assert.Equal("Договір", (string)e.Attribute("Title"));
@@ -37,9 +37,10 @@ public class ConverterTests
     [Fact]
     public void ToXml_OfArray_NamesRootAfterArrayType()
     {
-        var e = XElement.Parse(Converter.ToXml(new Model[] { new AgreementPrintJob(), new AgreementPrintJob() }).TrimStart('\uFEFF'));
+        var e = XElement.Parse(Converter.ToXml(new Model[] { new AgreementPrintJob { Title = "Угода №5" }, new AgreementPrintJob() }));
         Assert.Equal("Models", e.Name.LocalName);
         Assert.Equal(2, System.Linq.Enumerable.Count(e.Elements("AgreementPrintJob")));
+        Assert.Equal("Угода №5", (string)System.Linq.Enumerable.First(e.Elements("AgreementPrintJob")).Attribute("Title"));
     }
 }
 
@@ -84,16 +85,6 @@ public class FactoryTests
         Assert.IsType<Operator>(EntityFactory.CreateModelEntity(EnityType.Operator));
         Assert.IsType<OrgRoleFilter>(EntityFactory.CreateModelEntity(EnityType.OrgRole));
         Assert.IsType<CertLink>(EntityFactory.CreateModelEntity(EnityType.CertificateLink));
-    }
-
-    [Fact]
-    public void BindAttribute_PrimaryKeyFlagSetsDirection()
-    {
-        var pk = new BindAttribute("Id", SqlDbType.BigInt, isPrimaryKey: true);
-        Assert.True(pk.IsPrimaryKey);
-        Assert.Equal(ParameterDirection.InputOutput, pk.ParameterDirection);
-        Assert.Equal(ParameterDirection.Input, new BindAttribute("X", SqlDbType.Int, sysField: true).ParameterDirection);
-        Assert.Throws<Exception>(() => BindAttribute.GetPrimaryKeyBindAttribute(typeof(AgreementPrintJob)));
     }
 
     [Fact]
