@@ -1,15 +1,16 @@
 using System.IO;
 using CustLib.PKI;
 using CustLib.PKISettings;
-using ProxyService;
-using ProxyService.Tests;
 using SettingsLib.Settings;
 using Xunit;
 
-namespace ClientLibs.Tests
+namespace CRMClient2.Tests
 {
     public class PkiCipherCfgTests : IClassFixture<ServiceStandIn>
     {
+        private readonly ServiceStandIn _service;
+        public PkiCipherCfgTests(ServiceStandIn service) { _service = service; }
+
         private class TestSettings : CipherPKICfg, CRMSettings
         {
             public string CipherPKIPathDB { get; set; }
@@ -29,7 +30,7 @@ namespace ClientLibs.Tests
         {
             var settings = new TestSettings { CipherCaaSCaId = "ca-1" };
 
-            PkiCipherCfg.LoadSettingsFromService(DataSetPager.ServiceUrl, settings, settings);
+            PkiCipherCfg.LoadSettingsFromService(_service.Url, settings, settings);
 
             Assert.True(File.Exists(settings.CipherPKIPathDB));
             Assert.Equal("127.0.0.1", settings.CipherPKIServerHost);
