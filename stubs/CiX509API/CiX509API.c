@@ -420,9 +420,17 @@ CiXResult CiX_GenerateKeysEx(int h, int hTemplate, unsigned profile, const char 
     X509 *x = X509_new();
     X509_NAME *name = X509_get_subject_name(x);
     char v[512], prof[32];
+    /* An entry whose text its ASN.1 type can't hold (a Cyrillic passport in serialNumber, which
+     * OpenSSL takes only as a PrintableString) is stored as a UTF8String; one that still can't be
+     * stored fails the call. */
     for (size_t i = 0; i < sizeof names / sizeof names[0]; i++)
-        if (param(params, names[i][0], v, sizeof v) || param(t, names[i][0], v, sizeof v))
-            X509_NAME_add_entry_by_txt(name, names[i][1], MBSTRING_UTF8, (unsigned char *)v, -1, -1, 0);
+        if ((param(params, names[i][0], v, sizeof v) || param(t, names[i][0], v, sizeof v))
+            && !X509_NAME_add_entry_by_txt(name, names[i][1], MBSTRING_UTF8, (unsigned char *)v, -1, -1, 0)
+            && !X509_NAME_add_entry_by_txt(name, names[i][1], V_ASN1_UTF8STRING, (unsigned char *)v, -1, -1, 0))
+        {
+            EVP_PKEY_free(key); X509_free(x);
+            return err(E_PARAM);
+        }
     BIGNUM *bn = BN_new();
     BN_rand(bn, 63, BN_RAND_TOP_ONE, BN_RAND_BOTTOM_ANY);
     BN_to_ASN1_INTEGER(bn, X509_get_serialNumber(x));

@@ -1,6 +1,6 @@
 // Stand-in for the vendor's REST client of the local crypto agent (CipherCryptoServiceClient),
 // with the agent folded in: it works in-process on PKCS#12 key stores, signs with detached CMS
-// (signer certificate included) and checks such signatures.
+// (signer certificate included) and checks such signatures against the CA it trusts (ca.crt).
 using System;
 using System.IO;
 using System.Linq;
@@ -17,6 +17,10 @@ namespace CipherRestClient;
 public class CipherCryptoServiceClient : IDisposable
 {
     private const string Sha256Oid = "2.16.840.1.101.3.4.2.1";
+
+    /// <summary>Сертифікат ЦС, якому довіряє агент: ca.crt поруч із програмою (копіює проєкт).</summary>
+    private static readonly Lazy<X509Certificate2> TrustedCa =
+        new Lazy<X509Certificate2>(() => new X509Certificate2(Path.Combine(AppContext.BaseDirectory, "ca.crt")));
 
     /// <param name="baseAddress">Адреса агента (агент виконується в процесі, тож адреса не потрібна)</param>
     /// <param name="accessToken">Токен доступу до агента (не потрібен тому ж)</param>
@@ -107,6 +111,10 @@ public class CipherCryptoServiceClient : IDisposable
                 {
                     failureCause = "Підпис не відповідає даним: " + e.Message;
                 }
+            if (failureCause == null && !IssuedByTrustedCa(signerInfo.Certificate))
+                failureCause = "Сертифікат підписувача видано не довіреним ЦС";
+            if (failureCause == null && (DateTime.Now < signerInfo.Certificate.NotBefore || DateTime.Now > signerInfo.Certificate.NotAfter))
+                failureCause = "Сертифікат підписувача не чинний на час перевірки";
             return new SignVerifyResult.VerifyResult
             {
                 FailureCause = failureCause,
@@ -125,6 +133,19 @@ public class CipherCryptoServiceClient : IDisposable
 
     public void Dispose()
     {
+    }
+
+    /// <summary>Ланцюжок сертифіката закінчується сертифікатом ЦС, якому довіряє агент (строк дії тут не перевіряється).</summary>
+    private static bool IssuedByTrustedCa(X509Certificate2 certificate)
+    {
+        using (X509Chain chain = new X509Chain())
+        {
+            chain.ChainPolicy.ExtraStore.Add(TrustedCa.Value);
+            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            chain.ChainPolicy.VerificationFlags = X509VerificationFlags.AllowUnknownCertificateAuthority | X509VerificationFlags.IgnoreNotTimeValid;
+            return chain.Build(certificate)
+                && chain.ChainElements[chain.ChainElements.Count - 1].Certificate.RawData.SequenceEqual(TrustedCa.Value.RawData);
+        }
     }
 
     private static byte[] ReadKeyStore(string keyStorePath)
