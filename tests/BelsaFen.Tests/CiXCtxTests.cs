@@ -97,16 +97,16 @@ namespace BelsaFen.Tests
             using (var template = new CiXP12Template(P("template.txt")))
             using (var ctx = new CiXCtx())
             {
-                var param = new Dictionary<ReqParam, string> { [ReqParam.COMMON_NAME] = "Мельник Ігор", [ReqParam.MAIL] = "new@crm.example" };
+                var param = new Dictionary<ReqParam, string> { [ReqParam.COMMON_NAME] = "Мельник Ігор", [ReqParam.MAIL] = "new@crm.example", [ReqParam.PASSPORT] = "КН777888" };
                 Assert.True(ctx.GenerateKeys(template, CixProfile.CiX_PF_OPR, param, P("new.p12"), "new-pwd", 0).IsSuccessful);
             }
             using (var ctx = new CiXCtx())
             {
                 Assert.True(ctx.Load(P("new.p12"), "new-pwd").IsSuccessful);
                 var rec = Own(ctx);
-                Assert.Equal(("new@crm.example", CixProfile.CiX_PF_OPR), (rec.SubjectEMail, rec.ObjectPofileID));
+                Assert.Equal(("new@crm.example", "КН777888", CixProfile.CiX_PF_OPR), (rec.SubjectEMail, rec.PSPNumber, rec.ObjectPofileID));
                 Assert.True(ctx.GetX509ObjectView(0, out var html, false).IsSuccessful);
-                Assert.Contains("O = ЦСК, CN = Мельник Ігор", html);
+                Assert.Contains("O = ЦСК, CN = Мельник Ігор, serialNumber = КН777888", html);
             }
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading.Tasks;
 using CryptoSessionOptions = CipherRestClient.DataTypes.CryptoSessionOptions;
@@ -56,6 +57,36 @@ public class CipherSignProviderTests
 
         Assert.Equal(SignVerifyResultCode.Invalid, result.ResultCode);
         Assert.StartsWith(cause, result.FailureCause);
+    }
+
+    // The signer's certificate must be issued by the CA of stubs/pki (ca.crt) and valid at the check.
+    // Mono 6.8 has no CertificateRequest: the self-signed container is made on .NET 10 only.
+    [Theory]
+#if NET
+    [InlineData("self-signed.p12", "Сертифікат підписувача видано не довіреним ЦС")]
+#endif
+    [InlineData("expired.p12", "Сертифікат підписувача не чинний на час перевірки")]
+    public async Task SignerCertificateNotFromTheCaOrExpiredChecksInvalid(string container, string cause)
+    {
+        string keyStore = Path.Combine(AppContext.BaseDirectory, "pki", container);
+        if (container == "self-signed.p12")
+            File.WriteAllBytes(keyStore, SelfSignedContainer("expired-pwd"));
+        using Provider provider = new Provider(new CryptoSessionOptions { CaId = "1" }, keyStore, "expired-pwd", appMetadata: "CRM");
+        byte[] sign = await provider.SignModel(Person(), Extra, 42);
+
+        SignVerifyResult result = await provider.CheckSignature(Person(), Extra, sign, 42);
+
+        Assert.Equal(SignVerifyResultCode.Invalid, result.ResultCode);
+        Assert.StartsWith(cause, result.FailureCause);
+    }
+
+    // A container with the operator's name whose certificate signed itself
+    private static byte[] SelfSignedContainer(string password)
+    {
+        using RSA key = RSA.Create(2048);
+        var request = new CertificateRequest("CN=Петренко Оксана, E=operator@crm.example", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        using X509Certificate2 certificate = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+        return certificate.Export(X509ContentType.Pkcs12, password);
     }
 
     [Fact]
