@@ -235,7 +235,7 @@ namespace CRMClient2
 
         private void menuHelpAbout_Click(object sender, EventArgs e)
         {
-            AboutLib.AboutBox box = new AboutLib.AboutBox(Assembly.GetExecutingAssembly(), VolatileStorage.Instance.LoginContext);
+            using AboutLib.AboutBox box = new AboutLib.AboutBox(Assembly.GetExecutingAssembly(), VolatileStorage.Instance.LoginContext);
             box.ShowDialog(this);
         }
 
@@ -279,7 +279,7 @@ namespace CRMClient2
 
         private void dBMaintenanceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var frmDbMaintenance = new DbMaintenanceForm();
+            using var frmDbMaintenance = new DbMaintenanceForm();
             frmDbMaintenance.ShowDialog(this);
         }
 
@@ -377,7 +377,7 @@ namespace CRMClient2
         private void selectTimeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // When no time has been chosen, the picker starts at the current local time.
-            var frm = new PickTimeForm() { Time = actualOn?? DateTime.Now };
+            using var frm = new PickTimeForm() { Time = actualOn?? DateTime.Now };
             // Manual start position is required, otherwise Left and Top set below would be
             // ignored.
             frm.StartPosition= FormStartPosition.Manual;

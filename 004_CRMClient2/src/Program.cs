@@ -264,7 +264,7 @@ namespace CRMClient2
         public static void ShowAppConfig(object sender, EventArgs e)
         {
 
-            var configForm = new FormSettings(Settings.Default, Settings.Default, Settings.Default, Settings.Default);
+            using var configForm = new FormSettings(Settings.Default, Settings.Default, Settings.Default, Settings.Default);
             if (configForm.ShowDialog(sender as System.Windows.Forms.IWin32Window) == System.Windows.Forms.DialogResult.OK)
             {
                 Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(Settings.Default.LanguageLCID);

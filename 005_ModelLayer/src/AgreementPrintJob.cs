@@ -24,18 +24,14 @@ namespace ModelLayer
 		[Bind("AgreementId")] [Type(true)][DataMember]
 		public int	AgreementId{get{return _agreementId;}set{_agreementId=value;}}
 		#endregion
-		/// <summary>
-		/// BeginDate and EndDate have no DataMember, so data-contract serialization leaves them out
-		/// and the receiver gets DateTime.MinValue.
-		/// </summary>
 		private DateTime	_beginDate;
 		#region Properties
-		[Bind("BeginDate")] [DatTime(true)]
+		[Bind("BeginDate")] [DatTime(true)][DataMember]
 		public DateTime	BeginDate{get{return _beginDate;}set{_beginDate=value;}}
 		#endregion
 		private DateTime	_endDate;
 		#region Properties
-		[Bind("EndDate")] [DatTime(true)]
+		[Bind("EndDate")] [DatTime(true)][DataMember]
 		public DateTime	EndDate{get{return _endDate;}set{_endDate=value;}}
 		#endregion
 		/// <summary>

@@ -25,12 +25,9 @@ namespace ModelLayer
         }
 
         private DateTime _toDate;
-        /// <summary>
-        /// ToDate, Created, Completed and IssueDate have no DataMember. They are bound to columns,
-        /// but data-contract serialization leaves them out.
-        /// </summary>
         [BindDateTime("ToDate")]
         [DatTime(true)]
+        [DataMember]
         /// <summary>
         /// Время, не позднее которого требуется изготовить и передать карту заказчику
         /// </summary>
@@ -71,6 +68,7 @@ namespace ModelLayer
         private DateTime _created;
         [BindDateTime("Created")]
         [DatTime(true)]
+        [DataMember]
         /// <summary>
         /// Время создания заявки
         /// </summary>
@@ -112,6 +110,7 @@ namespace ModelLayer
         private DateTime? _completed;
         [BindDateTime("Completed")]
         [DatTime(true)]
+        [DataMember]
         /// <summary>
         /// Время, когда заявка выполнена или отменена
         /// </summary>
@@ -247,6 +246,7 @@ namespace ModelLayer
         private DateTime? _issueDate;
         [Bind("IssueDate")]
         [DatTime(true)]
+        [DataMember]
         /// <summary>
         /// Дата выдачи
         /// </summary>

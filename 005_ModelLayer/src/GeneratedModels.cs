@@ -375,12 +375,7 @@ public class Stamp : ModelEntity
         [Type(true)]
         [DataMember]
         public long BizPersonId { get; set; } 
-        /// <summary>
-        /// This property has its own name but is bound to the "BizPersonId" column with
-        /// SqlDbType.Bit, so it shares a column name with the long above and any lookup keyed by
-        /// column name will see two entries.
-        /// </summary>
-        [Bind("BizPersonId",SqlDbType.Bit)]
+        [Bind("IsFOP",SqlDbType.Bit)]
         [Type(true)]
         [DataMember]
         public bool IsFOP { get; set; } 
@@ -498,12 +493,9 @@ public class sysEvent: Model
         [Type(true)]
         [DataMember]
         public int? EventId { get; set; } 
-        /// <summary>
-        /// Tagged DatTime instead of Type and without DataMember, so DataContract serialization
-        /// leaves this date out and only the database mapping carries it.
-        /// </summary>
         [Bind("EventDateTime")]
         [DatTime(true)]
+        [DataMember]
         public DateTime EventDateTime { get; set; } 
         [Bind("EventTypeId")]
         [Type(true)]
@@ -597,15 +589,13 @@ public class WritingOut: Model
         [Type(true)]
         [DataMember]
         public string NumberOfPaymentDocumnet { get; set; } 
-        /// <summary>
-        /// The three DatTime dates here and Modified and Deleted below have no DataMember, so a
-        /// serialized WritingOut arrives with them at DateTime.MinValue.
-        /// </summary>
         [Bind("MakingOfContractDate")]
         [DatTime(true)]
+        [DataMember]
         public DateTime MakingOfContractDate { get; set; } 
         [Bind("DateOfPayContract")]
         [DatTime(true)]
+        [DataMember]
         public DateTime DateOfPayContract { get; set; } 
         [Bind("GoalOfPay")]
         [Type(true)]
@@ -649,9 +639,11 @@ public class WritingOut: Model
         public int CreatedBy { get; set; } 
         [Bind("Modified")]
         [DatTime(true)]
+        [DataMember]
         public DateTime Modified { get; set; } 
         [Bind("Deleted")]
         [DatTime(true)]
+        [DataMember]
         public DateTime Deleted { get; set; } 
         [Bind("RegistryNum")]
         [Type(true)]

@@ -6,9 +6,7 @@ namespace ModelLayer;
 
 
 /// <summary>
-/// Row imported for card printing. The properties marked DatTime carry no DataMember, so
-/// DateOfBirthday, IssueDate, CardPrintState and PrintToDate are not sent over the data contract
-/// and arrive as default or null on the other side.
+/// Row imported for card printing.
 /// </summary>
 [DataContract()]
 public class ImportToCardPrint : Model
@@ -191,12 +189,9 @@ public class ImportToCardPrint : Model
         set { _inn = value; }
     }
 
-    /// <summary>
-    /// DatTime without DataMember keeps this value out of the contract, so a non-nullable DateTime
-    /// arrives as DateTime.MinValue.
-    /// </summary>
     [Bind("DateOfBirthday")]
     [DatTime(true)]
+    [DataMember]
     public DateTime DateOfBirthday
     {
         get { return _dateOfBirthday; }
@@ -205,6 +200,7 @@ public class ImportToCardPrint : Model
 
     [Bind("IssueDate")]
     [DatTime(true)]
+    [DataMember]
     public DateTime? IssueDate
     {
         get { return _issueDate; }
@@ -220,6 +216,7 @@ public class ImportToCardPrint : Model
     }
     [Bind("CardPrintState")]
     [DatTime(true)]
+    [DataMember]
     public DateTime? CardPrintState
     {
         get { return _cardPrintState; }
@@ -267,11 +264,9 @@ public class ImportToCardPrint : Model
         set { _keysDeviceId = value; }
     }
 
-    /// <summary>
-    /// Not in the contract; receivers see DateTime.MinValue.
-    /// </summary>
     [Bind("PrintToDate")]
     [DatTime(true)]
+    [DataMember]
     public DateTime PrintToDate
     {
         get { return _printToDate; }

@@ -53,12 +53,9 @@ public class KeyLifeHistory : Model
         set { _keysDeviceId = value; }
     }
 
-    /// <summary>
-    /// DatTime without DataMember, so Performed is not carried over the contract and arrives as
-    /// DateTime.MinValue.
-    /// </summary>
     [Bind("Performed")]
     [DatTime(true)]
+    [DataMember]
     public DateTime Performed {
         get { return _performed; }
         set { _performed = value; }

@@ -45,12 +45,9 @@ public class LogEvent : Model
         set { _entityName = value; }
     }
 
-    /// <summary>
-    /// Bound through BindDateTime and left out of the contract, so Date is null on the receiving
-    /// side.
-    /// </summary>
     [BindDateTime("EventDateTime")]
     [DatTime(true)]
+    [DataMember]
     public DateTime? Date
     {
         get { return _date; }

@@ -12,7 +12,7 @@ namespace ModelLayer
     public class MaintenanceJobSchedule : Model
     {
         [DataMember]
-        [Bind("schedule_id")]
+        [Bind("schedule_id", System.Data.SqlDbType.Int, isPrimaryKey: true)]
         [Type(true)]
         public int ScheduleId { get; set; }
 
@@ -21,12 +21,8 @@ namespace ModelLayer
         [Type(true)]
         public string ScheduleName { get; set; }
 
-        /// <summary>
-        /// The primary-key mark is on "enabled", not on schedule_id. Any code that looks rows up by
-        /// key will use this column.
-        /// </summary>
         [DataMember]
-        [Bind("enabled", System.Data.SqlDbType.Int, isPrimaryKey: true)]
+        [Bind("enabled", System.Data.SqlDbType.Int)]
         [Type(true)]
         public int Enabled { get; set; }
 

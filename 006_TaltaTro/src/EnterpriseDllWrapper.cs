@@ -434,7 +434,7 @@ namespace TaltaTro
 
         [DllImport("EnterpriseLib.dll", SetLastError = true)]
         public static extern RET_CODE PrintSoftwareVersion([Out,
-                                                              MarshalAs(UnmanagedType.LPStr)] char[] szSN,
+                                                              MarshalAs(UnmanagedType.LPArray)] char[] szSN,
                                                               ulong qwSWVer);
 
         /// <summary>

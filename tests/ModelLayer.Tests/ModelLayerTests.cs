@@ -1,17 +1,34 @@
 using System;
 using System.Data;
+using System.IO;
+using System.Runtime.Serialization;
 using System.Xml.Linq;
 using ModelLayer;
 using ModelLayer.Format;
 using SqlConvertor;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class DateManagerTests
 {
     [Fact]
     public void ToUTCDate_UsesEnUsFormat_ToLocalDate_ConvertsOnlyDateTimes()
     {
-        Assert.Equal("12/31/2024 1:05:09 PM", DateManager.ToUTCDate(new DateTime(2024, 12, 31, 13, 5, 9)));
+        Assert.Equal("12/31/2024 1:05:09 PM", DateManager.ToUTCDate(new DateTime(2024, 12, 31, 13, 5, 9, DateTimeKind.Utc)));
+        // A local time is written as universal time (Kyiv is three hours ahead in June).
+        string tz = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Europe/Kyiv");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            Assert.Equal("6/1/2024 10:00:00 AM", DateManager.ToUTCDate(new DateTime(2024, 6, 1, 13, 0, 0, DateTimeKind.Local)));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", tz);
+            TimeZoneInfo.ClearCachedData();
+        }
         var utc = new DateTime(2024, 6, 1, 10, 0, 0, DateTimeKind.Utc);
         Assert.Equal(utc.ToLocalTime(), DateManager.ToLocalDate(utc));
         Assert.Null(DateManager.ToLocalDate(null));
@@ -24,7 +41,7 @@ public class ConverterTests
     [Fact]
     public void ToXml_WritesMarkedPropertiesAsAttributes_DatesInEnUs()
     {
-        var job = new AgreementPrintJob { AgreementId = 7, Title = "Договір", BeginDate = new DateTime(2024, 1, 2) };
+        var job = new AgreementPrintJob { AgreementId = 7, Title = "Договір", BeginDate = new DateTime(2024, 1, 2, 0, 0, 0, DateTimeKind.Utc) };
         var e = XElement.Parse(Converter.ToXml(job));
         Assert.Equal("AgreementPrintJob", e.Name.LocalName);
         Assert.Equal("7", (string)e.Attribute("AgreementId"));
@@ -32,6 +49,17 @@ public class ConverterTests
         Assert.Equal("", (string)e.Attribute("Author"));
         Assert.Equal("", (string)e.Attribute("AgreementPrintJobId"));
         Assert.Equal("1/2/2024 12:00:00 AM", (string)e.Attribute("BeginDate"));
+    }
+
+    [Fact]
+    public void DataContract_CarriesDates()
+    {
+        var serializer = new DataContractSerializer(typeof(KeyLifeHistory));
+        using var stream = new MemoryStream();
+        serializer.WriteObject(stream, new KeyLifeHistory { Performed = new DateTime(2024, 5, 6, 7, 8, 9), Reason = "Втрата" });
+        stream.Position = 0;
+        var back = (KeyLifeHistory)serializer.ReadObject(stream);
+        Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), back.Performed);
     }
 
     [Fact]
@@ -71,6 +99,17 @@ public class FactoryTests
         Assert.Equal(new DateTime(2024, 3, 1), m.DecreeDate);
         Assert.Null(m.InureDate);
         Assert.Null(m.Deleted);
+    }
+
+    [Fact]
+    public void Create_StampKeepsPersonAndFopFlagApart()
+    {
+        var view = Table(("StampId", typeof(long), 1L), ("BizPersonId", typeof(long), 7L),
+            ("IsFOP", typeof(bool), true), ("StampText", typeof(string), "Печатка"),
+            ("Created", typeof(DateTime), new DateTime(2024, 1, 1)), ("Updated", typeof(DateTime), new DateTime(2024, 1, 2)));
+        var m = Assert.IsType<Stamp>(Assert.Single(ModelViewFactory.Create(view, EnityType.Stamp)));
+        Assert.Equal(7L, m.BizPersonId);
+        Assert.True(m.IsFOP);
     }
 
     [Fact]

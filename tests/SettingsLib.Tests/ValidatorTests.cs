@@ -16,8 +16,8 @@ namespace SettingsLib.Tests
         internal static void Raise(Control c, string handler) =>
             typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
 
-        // RequireFieldValidator refuses only empty text, which never reaches the panel; the
-        // settings control tests check it alone.
+        // RequireFieldValidator refuses only empty text; RequiredAndCheckStyles checks empty fields
+        // against the panel.
         [Theory]
         [InlineData(typeof(RegexValidator), null, "AB", "A1")]
         [InlineData(typeof(MailValidator), null, "user@example.com", "User@Example.com")]
@@ -129,6 +129,13 @@ namespace SettingsLib.Tests
             required.Text = "12";
             Raise(required, "OnLeave");
             Assert.Equal("Номер \r\n", panel.Controls[0].Text);
+            Assert.False(req.IsValid);
+
+            // Emptied, the required field reports to the panel and the optional one leaves it.
+            required.Text = optional.Text = "";
+            Raise(required, "OnLeave");
+            Raise(optional, "OnLeave");
+            Assert.Equal("Код \r\n", panel.Controls[0].Text);
             Assert.False(req.IsValid);
         }
 

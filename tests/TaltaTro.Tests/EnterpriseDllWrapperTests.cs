@@ -100,6 +100,9 @@ namespace TaltaTro.Tests
                          (info.dwFlags, info.eOtpType, info.szEnterprise));
             Assert.Equal((PolicyFlags.UserCanLogin | PolicyFlags.EnableClearDevice, PolicyROMask.AdminMaxNoA, (byte)5, (byte)6),
                          (policy.dwFlags, policy.dwROMask, policy.nAdminMaxNoA, policy.nMinPassLen));
+            var version = new char[32];
+            Assert.Equal(ENTLIB_ERROR_NONE, PrintSoftwareVersion(version, info.qwSWVer));
+            Assert.Equal("2.1.0.5", new string(version).TrimEnd('\0'));
             Assert.Equal(ENTLIB_ERROR_DEVICE_NOT_FOUND, GetDeviceInfo(Sz("DX9999"), ref info, ref policy, IntPtr.Zero));
         }
 

@@ -119,8 +119,8 @@ namespace Validator
 
         System.Drawing.Color _defaultControlColor;
         /// <summary>
-        /// Returns false when no control is bound. The empty-field returns skip the panel, so an
-        /// entry left from an earlier failure stays until a later non-empty check passes.
+        /// Returns false when no control is bound. An empty required field reports its message to
+        /// the panel; an empty optional one clears it.
         /// </summary>
         bool Validate()
         {
@@ -134,12 +134,18 @@ namespace Validator
             {
                 case ValidatorStyle.Requaried:
                     if (empty)
+                    {
+                        _messageContainer?.AddMessage(this, _errorMessage);
                         return false;
+                    }
                     break;
                 // An empty optional field counts as valid and is not matched against the pattern.
                 case ValidatorStyle.Check:
                     if (empty)
+                    {
+                        _messageContainer?.RemoveMessage(this);
                         return true;
+                    }
                     break;
             }
             // проверка по шаблону
@@ -191,7 +197,7 @@ namespace Validator
         {
             // The mark and tint change only at run time, so the designer view keeps the plain
             // black star.
-            if (LicenseManager.UsageMode != LicenseUsageMode.Designtime && !DesignMode)
+            if (LicenseManager.UsageMode != LicenseUsageMode.Designtime && !DesignMode && _validateControl != null)
             {
                 if (IsSign)
                 {

@@ -306,10 +306,9 @@ namespace BelsaFen.PKI
                 if (!ignore)
                 {
                     // Produces "Name=value" pairs joined by ';', using the enum member name as the
-                    // key. Example: two entries A="x", B="y" give "A=x;B=y". The separator depends
-                    // on the position in the whole dictionary, not on whether later entries are
-                    // kept.
-                    fullParamString.AppendFormat("{0}={1}{2}", par[i].ToString(), val[i], (((i + 1) < paramList.Count) ? ";" : String.Empty));
+                    // key. Example: two entries A="x", B="y" give "A=x;B=y". The separator goes
+                    // before every kept pair but the first.
+                    fullParamString.AppendFormat("{0}{1}={2}", ((fullParamString.Length > 0) ? ";" : String.Empty), par[i].ToString(), val[i]);
                 }
 
             }
@@ -432,14 +431,17 @@ namespace BelsaFen.PKI
                     {
                         buf = Marshal.AllocHGlobal((int)size);
                         res = CiX_GetX509ObjectBufView(bufCert, objSize, buf, ref size, obj.ObjectClass, isPrintSignForm ? 1 : 0);
-                        // The copy uses size as written back by the second call, so the managed
-                        // array matches what the library reported rather than the first estimate.
-                        byte[] _cert = new byte[size];
-                        Marshal.Copy(buf, _cert, 0, (int)size);
-                        // The library returns HTML as single-byte code page 1251 text, so it is
-                        // decoded with that encoding rather than UTF-8; a different code page
-                        // would garble non-Latin characters.
-                        html = Encoding.GetEncoding(1251).GetString(_cert, 0, _cert.Length);
+                        if (res.IsSuccessful)
+                        {
+                            // The copy uses size as written back by the second call, so the managed
+                            // array matches what the library reported rather than the first estimate.
+                            byte[] _cert = new byte[size];
+                            Marshal.Copy(buf, _cert, 0, (int)size);
+                            // The library returns HTML as single-byte code page 1251 text, so it is
+                            // decoded with that encoding rather than UTF-8; a different code page
+                            // would garble non-Latin characters.
+                            html = Encoding.GetEncoding(1251).GetString(_cert, 0, _cert.Length);
+                        }
                         Marshal.FreeHGlobal(buf);
                     }
                 }
