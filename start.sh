@@ -6,11 +6,11 @@
 set -eu
 cd "$(dirname "$0")"
 PORT=5087
-client=004_CRMClient2/bin/Debug/net48/CRMClient2.exe
+client=CRMClient2/bin/Debug/net48/CRMClient2.exe
 server=stubs/MelnoLixServer/bin/Debug/net10.0/MelnoLixServer.dll
 
 stale() { [ ! -f "$1" ] || [ -n "$(find [0-9][0-9][0-9]_* stubs -path '*/bin' -prune -o -path '*/obj' -prune -o -type f -newer "$1" -print -quit)" ]; }
-if stale "$client"; then dotnet build 004_CRMClient2/CRMClient2.csproj -nologo -v q -clp:ErrorsOnly; fi
+if stale "$client"; then dotnet build CRMClient2/CRMClient2.csproj -nologo -v q -clp:ErrorsOnly; fi
 if stale "$server"; then dotnet build stubs/MelnoLixServer/MelnoLixServer.csproj -nologo -v q -clp:ErrorsOnly; fi
 
 dotnet "$server" --urls "http://127.0.0.1:$PORT" &
