@@ -1,4 +1,4 @@
-/* Stand-in for EnterpriseLib.dll, the SDK of the Dratenix HSM devices, as 006_TaltaTro's EnterpriseDllWrapper
+/* Stand-in for EnterpriseLib.dll, the SDK of the Dratenix HSM devices, as TaltaTro's EnterpriseDllWrapper
    imports it; built by EnterpriseLib.targets into libEnterpriseLib.dll.so. It works on a small virtual device
    state held in this process and starting as devs[] below. An HSM is a device with the HSM role: its serial (at
    most 16 ASCII bytes) is both HSM_INFO.arSN and its device serial, its login password is the device's admin
