@@ -10,7 +10,7 @@ namespace SqlConvertor
             // The false argument ignores user overrides, so output follows default en-US
             // formatting on every machine.
             IFormatProvider culture = new CultureInfo("en-US", false);
-            return Value.ToUniversalTime().ToString(culture).ToString();
+            return Value.ToUniversalTime().ToString(culture);
         }
         public static DateTime? ToLocalDate(object UTCTime)
         {
