@@ -166,8 +166,8 @@ namespace ModelLayer
         /// <summary>
         /// ModelViewFactory passes the column through DateManager.ToLocalDate before assigning it.
         /// </summary>
-        public BindDateTimeAttribute(string FileldName)
-            : base(FileldName)
+        public BindDateTimeAttribute(string FieldName)
+            : base(FieldName)
         { }
     }
 }

@@ -42,9 +42,9 @@ namespace ModelLayer
         #region ToXml 
         private static void ToXml(Model ModelInstance, XmlWriter Xml)
         {
-            Type modelInstance = ModelInstance.GetType();
-            Xml.WriteStartElement(modelInstance.Name);
-            foreach (PropertyInfo prop in modelInstance.GetProperties())
+            Type modelType = ModelInstance.GetType();
+            Xml.WriteStartElement(modelType.Name);
+            foreach (PropertyInfo prop in modelType.GetProperties())
             {
                 if (prop.CanRead)
                 {

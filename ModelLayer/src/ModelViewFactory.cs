@@ -61,11 +61,11 @@ namespace ModelLayer
         /// <summary>
         /// Creates a T with its parameterless constructor and fills it from one row.
         /// </summary>
-        public static T CreateModel<T>(DataRowView Model) where T : Model, new()
+        public static T CreateModel<T>(DataRowView row) where T : Model, new()
         {
             T res = new T();
 
-            FillModelData(Model, res);
+            FillModelData(row, res);
 
             return res;
         }
@@ -74,21 +74,21 @@ namespace ModelLayer
         /// The concrete class is chosen by EntityFactory, so entityType must be one it supports or
         /// it throws.
         /// </summary>
-        public static ModelEntity CreateModel(DataRowView Model, EnityType entityType)
+        public static ModelEntity CreateModel(DataRowView row, EnityType entityType)
         {
             ModelEntity res = EntityFactory.CreateModelEntity(entityType);
-            FillModelData(Model, res);
+            FillModelData(row, res);
             return res;
         }
 
-        private static void FillModelData(DataRowView Model, Model model)
+        private static void FillModelData(DataRowView row, Model model)
         {
             foreach (PropertyInfo prop in model.GetType().GetProperties())
             {
                 BindAttribute bind = GetAttribute<BindAttribute>(prop);
                 // Optional bindings are skipped when the column is absent; a required binding
                 // whose column is missing makes the row indexer throw.
-                if (bind != null && !string.IsNullOrEmpty(bind.FieldName) && (!bind.IsOptional || Model.DataView.Table.Columns.Contains(bind.FieldName)))
+                if (bind != null && !string.IsNullOrEmpty(bind.FieldName) && (!bind.IsOptional || row.DataView.Table.Columns.Contains(bind.FieldName)))
                 {
 
                     Type attributeType = bind.GetType();
@@ -97,15 +97,15 @@ namespace ModelLayer
                     // Matches the exact attribute type, so a subclass not listed here leaves val
                     // null and the property is not set.
                     if (attributeType == typeof(BindAttribute))
-                        val = Model[bind.FieldName];
+                        val = row[bind.FieldName];
                     else if (attributeType == typeof(BindDateTimeAttribute))
-                        val = DateManager.ToLocalDate(Model[bind.FieldName]);
+                        val = DateManager.ToLocalDate(row[bind.FieldName]);
                     else if (attributeType == typeof(BindEnumAttribute))
                     {
                         BindEnumAttribute attrib = bind as BindEnumAttribute;
                         if (attrib.EnumType != null)
                         {
-                            object enumSource = Model[attrib.FieldName];
+                            object enumSource = row[attrib.FieldName];
                             // A DBNull column gives an empty string here, which matches no
                             // EnumValie unless one is bound to an empty name.
                             val = BindEnumValue(attrib.EnumType, enumSource.ToString());

@@ -17,13 +17,13 @@ namespace ModelLayer.Format
 
         public static string FormatCertSerialNumber(this IReadOnlyCollection<byte> certSerialNum)
         {
-            const int two = 2;
+            const int hexDigitsPerByte = 2;
             // Null or empty input yields an empty string, never null. Example: bytes 0x0A, 0xFF
             // give "0AFF".
             if (certSerialNum == null || certSerialNum.Count <= 0)
                 return string.Empty;
 
-            var builder = new StringBuilder(certSerialNum.Count * two);
+            var builder = new StringBuilder(certSerialNum.Count * hexDigitsPerByte);
             foreach (var item in certSerialNum)
                 builder.AppendFormat("{0:X2}", item);
 
