@@ -252,9 +252,7 @@ namespace ModelLayer
 
             // Needs the exact type, so an instance of a derived class never equals a CertLink even
             // with the same data.
-            return obj.GetType() == typeof(CertLink)
-                ? Equals((CertLink)obj)
-                : false;
+            return obj.GetType() == typeof(CertLink) && Equals((CertLink)obj);
         }
 
         /// <summary>
