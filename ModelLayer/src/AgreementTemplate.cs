@@ -24,7 +24,7 @@ namespace ModelLayer
         }
 
         /// <summary>
-        /// Template kind, taken from the comment below: 1 is client, 2 is trusted users. The code
+        /// Template kind: 1 is client, 2 is trusted users. The code
         /// does not check the value.
         /// </summary>
         [Bind("ServiceTypeId", SqlDbType.Int)]

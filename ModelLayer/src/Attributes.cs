@@ -20,7 +20,7 @@ namespace ModelLayer
         public SqlDbType DbType { get; set; }
 
         /// <summary>
-        /// Первичный ключ
+        /// Поле может отсутствовать в строке
         /// </summary>
         public bool IsOptional { get; set; }
 

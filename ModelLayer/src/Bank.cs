@@ -27,8 +27,8 @@ namespace ModelLayer
         public int? ParentBankId { get; set; }
 
         /// <summary>
-        /// The third Bind argument is passed by position here. The key properties above pass the
-        /// same flag by name.
+        /// The third Bind argument is passed by position here, so it sets isPrimaryKey; the
+        /// properties above pass sysField by name.
         /// </summary>
         [Bind("MFOCode", System.Data.SqlDbType.Int, true)]
         [Type(true)]

@@ -21,7 +21,7 @@ namespace ModelLayer
         [Type(true)]
         [DataMember]
         /// <summary>
-        /// Строковый ключ 
+        /// Ключ строки
         /// </summary>
         public byte? BloodGroupID
         {

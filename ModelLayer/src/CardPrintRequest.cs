@@ -210,7 +210,7 @@ namespace ModelLayer
         private string _primaryChipeSN;
         [Bind("PrimaryChipeSN")] [Type(true)][DataMember]
         /// <summary>
-        /// Первичный ключ
+        /// Серийный номер первичного чипа
         /// </summary>
         public string PrimaryChipeSN
         {

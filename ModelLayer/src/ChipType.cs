@@ -24,7 +24,7 @@ namespace ModelLayer
             set{_chipeTypeId=value;}
         }
         /// <summary>
-        /// Maximum length of the serial number, according to the comment below. Nothing in this
+        /// Maximum length of the serial number. Nothing in this
         /// class enforces it.
         /// </summary>
         private int _serialLength;
@@ -61,7 +61,7 @@ namespace ModelLayer
             set{_interfaceId=value;}
         }
         /// <summary>
-        /// When true, the key device is used as an accelerator, according to the comment below.
+        /// When true, the key device is used as an accelerator.
         /// </summary>
         private bool _pKIAccelerator;
         [Bind("PKIAccelerator")] [Type(true)][DataMember]

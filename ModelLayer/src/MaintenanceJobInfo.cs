@@ -27,7 +27,7 @@ namespace ModelLayer
         public string JobName { get; set; }
 
         /// <summary>
-        /// Only this column and the schedule's "enabled" column name a SqlDbType. Here it is
+        /// The only column of this class that names a SqlDbType. Here it is
         /// TinyInt, so the property is a byte and not a bool.
         /// </summary>
         [DataMember]

@@ -18,7 +18,7 @@ namespace ModelLayer
         /// <returns></returns>
         public static string PropertyName<T, TReturn>(this T obj, Expression<Func<T, TReturn>> property) where T : ModelEntity
         {
-            // Same rule: only a direct member access works, otherwise the cast throws. Only the
+            // Only a direct member access works, otherwise the cast throws. Only the
             // member's name is returned, not its declaring type.
             var expression = (MemberExpression)property.Body;
             if (expression == null)

@@ -21,7 +21,7 @@ namespace ModelLayer.Format
             var builder = new StringBuilder();
 
             // The result is four groups of four digits, most significant first; 12345678 gives
-            // "0000 1234 5678" padded to four groups. The leading group takes any digits beyond
+            // "0000 0000 1234 5678". The leading group takes any digits beyond
             // sixteen.
             for (var group = groupCount - 1; group >= 0; group--)
             {
