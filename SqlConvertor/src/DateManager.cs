@@ -17,8 +17,8 @@ namespace SqlConvertor
             // A boxed DateTime unboxes to a value here; null or any other type yields null, which
             // is returned unchanged.
             DateTime? localTime = UTCTime as DateTime?;
-            if (UTCTime as DateTime? != null)
-                localTime= ((DateTime?)UTCTime).Value.ToLocalTime();
+            if (localTime != null)
+                localTime= localTime.Value.ToLocalTime();
             return localTime;
         }
     }
