@@ -129,10 +129,10 @@ public abstract class AuthServer : IDisposable
 			if (pObjectRecords.Length < 1)
 				throw new ClientCertInvalidException($"Certificate not found: SubjectKeyID={FilterRecord.SubjectKeyID}");
 
-			if (pObjectRecords[0].ObjectPofileID != (CixProfile)113
-				 && pObjectRecords[0].ObjectPofileID != (CixProfile)110
-				 && pObjectRecords[0].ObjectPofileID != (CixProfile)111
-				 && pObjectRecords[0].ObjectPofileID != (CixProfile)6)
+			if (pObjectRecords[0].ObjectPofileID != CixProfile.CiX_PF_RRADM
+				 && pObjectRecords[0].ObjectPofileID != CixProfile.CiX_PF_RADM
+				 && pObjectRecords[0].ObjectPofileID != CixProfile.CiX_PF_OPR
+				 && pObjectRecords[0].ObjectPofileID != CixProfile.CiX_PF_BANKAPP)
 				throw new ClientCertInvalidException($"Profile is not valid: {pObjectRecords[0].ObjectPofileID}");
 
 			(bool operatorMatches, _serverStep1Data.PasswordSalt, _serverStep1Data.AuthChallenge) =
@@ -140,11 +140,11 @@ public abstract class AuthServer : IDisposable
 			if (!operatorMatches)
 				throw new ClientCertInvalidException("Operator does not match");
 
-			if ((int)pObjectRecords[0].Status == 8197)
+			if (pObjectRecords[0].Status == TCiXObjectRec.TCiXCertStatus.items_cert_state_revoked)
 				throw new ClientCertRevokedException();
-			if ((int)pObjectRecords[0].Status == 8198)
+			if (pObjectRecords[0].Status == TCiXObjectRec.TCiXCertStatus.items_cert_state_expired)
 				throw new ClientCertExpiredException();
-			if ((int)pObjectRecords[0].Status != 8194)
+			if (pObjectRecords[0].Status != TCiXObjectRec.TCiXCertStatus.items_cert_state_valid)
 				throw new ClientCertInvalidException($"Certificate status not actual: {pObjectRecords[0].Status}");
 
 			_serverStep1Data.ServerSeed = RandomNumberGenerator.GetBytes(_serverStep1Data.ServerSeed.Length);
