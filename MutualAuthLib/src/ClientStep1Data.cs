@@ -18,7 +18,7 @@ public class ClientStep1Data
 	/// <summary>
 	/// Номер шага
 	/// </summary>
-	public byte StepNumber = (byte)1;
+	public byte StepNumber = 1;
 
 	/// <summary>
 	/// Версия протокола
