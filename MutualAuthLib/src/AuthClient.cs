@@ -108,7 +108,7 @@ public class AuthClient : IDisposable
             for (var i = 0; i < _serverStep1Data.ServerCertID.Length; i++)
             {
                 objRec.SubjectKeyID +=
-                    $"{_serverStep1Data.ServerCertID[i].ToString("X2")}";
+                    _serverStep1Data.ServerCertID[i].ToString("X2");
             }
 
             objRec.ObjectClass = CiXObjClass.ocCertificates;
