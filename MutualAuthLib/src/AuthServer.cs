@@ -26,9 +26,9 @@ public abstract class AuthServer : IDisposable
 	private byte[] _macKey;
 
 	/// <summary>
-	/// Get user's salt and expected auth digest for password check
+	/// Get user's salt and the auth challenge for password check
 	/// </summary>
-	/// <returns>(Check result, Password salt, Expected auth digest)</returns>
+	/// <returns>(Check result, Password salt, Auth challenge)</returns>
 	protected abstract Task<(bool, byte[], byte[])> CheckOperator(string Email, string Passport, string CertSN);
 
 	/// <summary>
