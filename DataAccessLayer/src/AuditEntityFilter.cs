@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace DataAccessLayer;
 
 /// <summary>
-/// Audit filter of the entities (SetAuditEntityFilter); no caller sets any member of it yet.
+/// Audit filter of the entities (SetAuditEntityFilter).
 /// </summary>
 [DataContract]
 public record AuditEntityFilter

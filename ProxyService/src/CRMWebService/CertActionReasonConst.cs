@@ -2,7 +2,7 @@ namespace ProxyService.CRMWebService;
 
 /// <summary>
 /// Source of the reason of a CA action (PkiRequestConfig.ReasonSource), a byte like
-/// CAActionsHistory.CertActionReasonId; no caller names a member yet.
+/// CAActionsHistory.CertActionReasonId.
 /// </summary>
 public enum CertActionReasonConst : byte
 {

@@ -1,8 +1,7 @@
 namespace ProxyService.EditContext;
 
 /// <summary>
-/// Edit context of an operator record, handed to IOperatorActivation.Activate; no caller reads a
-/// member of it yet.
+/// Edit context of an operator record, handed to IOperatorActivation.Activate.
 /// </summary>
 public class OperatorEditCtx
 {
