@@ -19,7 +19,7 @@ namespace BaseLib.ViewControls
         };
 
         /// <summary>
-        /// Заповнює список зображень вкладок значками-заглушками: кольорове коло для кожного перегляду
+        /// Заповнює список зображень вкладок значками: кольорове коло для кожного перегляду
         /// </summary>
         public static void InitializeTabImageList(ImageList imageList)
         {
