@@ -125,9 +125,7 @@ namespace CipherSignProvider
                 if (string.IsNullOrEmpty(failureCause))
                     failureCause = verifyResult.FailureCause;
 
-                SignVerifyResult result = new SignVerifyResult(resultCode, signerSerialNumber, failureCause);
-
-                return result;
+                return new SignVerifyResult(resultCode, signerSerialNumber, failureCause);
             }
             catch (Exception ex)
             {
