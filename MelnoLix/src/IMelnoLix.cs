@@ -107,8 +107,8 @@ namespace MelnoLix
 
         /// <summary>
         /// Unlike most request records here, this one has no DataContract or DataMember attributes.
-        /// Its wire shape follows the serializer's implicit rules, so renaming a parameter changes
-        /// the contract.
+        /// Its members are numbered in constructor order (ContractModel), so reordering the
+        /// parameters changes the contract.
         /// </summary>
         public record srvEnableMaintenanceJobRequest(bool Enabled, JobId job);
         [OperationContract]
@@ -142,8 +142,8 @@ namespace MelnoLix
         ValueTask<DeferredStaffJob> GetDeferredStaffJobById(EntityId Id);
 
         /// <summary>
-        /// This record has no DataContract attribute. Its members are serialized by the
-        /// serializer's implicit rules, so their names are part of the contract.
+        /// This record has no DataContract attribute. Its members are numbered in constructor
+        /// order, so their order is part of the contract.
         /// </summary>
         public record UpdateDeferredStaffJobRequest(
             EntitySign entitySign,
@@ -211,8 +211,8 @@ namespace MelnoLix
         [OperationContract]
         ValueTask<HistoryEntry[]> GetEntityHistory(GetEntityHistoryRequest request);
         /// <summary>
-        /// This record has no DataContract attribute, so the parameter names entityType and
-        /// entityId form its wire contract.
+        /// This record has no DataContract attribute, so entityType and entityId are numbered 1
+        /// and 2 on the wire in their constructor order.
         /// </summary>
         public record GetEntityHistoryRequest(EnityType entityType, long entityId);
 
@@ -258,8 +258,8 @@ namespace MelnoLix
         }
 
         /// <summary>
-        /// This member has no OperationContract attribute, so it is not exposed as a service
-        /// operation. Only code that holds the implementing object directly can call it.
+        /// This member has no OperationContract attribute, but protobuf-net.Grpc binds every method
+        /// of the contract, so it is a service operation all the same.
         /// </summary>
         ValueTask<EntityAndHistory> GetEntityAndHistory(GetEntityHistoryRequest request);
 
@@ -381,8 +381,8 @@ namespace MelnoLix
 
         /// <summary>
         /// The three chip serials are raw byte arrays, while ProductRegNumber and SystemDevIdStr
-        /// are strings. This record has no DataContract attribute, so renaming a member changes the
-        /// wire contract.
+        /// are strings. This record has no DataContract attribute, so reordering its members changes
+        /// the wire contract.
         /// </summary>
         public record GetKeysDeviceIdBySerialsRequest(
             int KeysDeviceModelId,
@@ -1048,7 +1048,7 @@ namespace MelnoLix
         #region VirTokenOwner
 
         /// <summary>
-        /// This record has no DataContract attribute, so its parameter names form the wire
+        /// This record has no DataContract attribute, so its parameters' order forms the wire
         /// contract. newPassword is sent as a plain string.
         /// </summary>
         public record ChangeVirTokenOwnerPasswordRequest(long pkiEndEntityId, string newPassword);
