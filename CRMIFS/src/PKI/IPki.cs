@@ -54,7 +54,7 @@ public interface IPki
         IWin32Window ownerWindow);
     
     /// <summary>
-    /// Executes request for an operator's certificate checkout.
+    /// Executes request for an operator's certificate blocking.
     /// </summary>
     /// <param name="entity">
     /// End entiti descriptor structure.
