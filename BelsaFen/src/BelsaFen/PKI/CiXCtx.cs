@@ -373,12 +373,12 @@ namespace BelsaFen.PKI
         /// <summary>
         /// Признак наличия у контекста КОУЦ прав для выпуска стартовых сертификатов
         /// </summary>
-        public bool IsHasRightToIssueStartCert => CheckAdminCtx(ConfirmMode.CiX_ISSUE_START_CERT).ErrorCode == CixErrCode.CiX_SUCCESS ? true : false;
+        public bool IsHasRightToIssueStartCert => CheckAdminCtx(ConfirmMode.CiX_ISSUE_START_CERT).ErrorCode == CixErrCode.CiX_SUCCESS;
 
         /// <summary>
         /// Признак наличия у контекста КОУЦ прав для блокировки сертификата
         /// </summary>
-        public bool IsHasRightToLockUnlockCert => CheckAdminCtx(ConfirmMode.CiX_CONFIRM_REVOKE_REQUEST).ErrorCode == CixErrCode.CiX_SUCCESS ? true : false;
+        public bool IsHasRightToLockUnlockCert => CheckAdminCtx(ConfirmMode.CiX_CONFIRM_REVOKE_REQUEST).ErrorCode == CixErrCode.CiX_SUCCESS;
 
         /// <summary>
         /// Признак наличия у контекста КОУЦ прав для отзыва сертификата
