@@ -38,7 +38,7 @@ namespace BelsaFen.PKI
         private static extern CiXResult CiX_DuplicateCtx([In, Out][MarshalAs(UnmanagedType.LPStruct)] ref HCiX phDstCtx, [In][MarshalAs(UnmanagedType.LPStruct)] HCiX hSrcCtx);
 
         [DllImport(dllname, SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-        private static extern CiXResult CiX_DestroyCtx([System.Runtime.InteropServices.In]  HCiX hSrcCtx);
+        private static extern CiXResult CiX_DestroyCtx([System.Runtime.InteropServices.In]  HCiX hCtx);
 
         [DllImport(dllname, SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
         private static extern CiXResult CiX_LoadCtx([In] HCiX hCtx, [MarshalAs(UnmanagedType.LPStr)] String path2cnt, [MarshalAs(UnmanagedType.LPStr)] String password);
@@ -102,7 +102,7 @@ namespace BelsaFen.PKI
                                                                 [In] TCEnumDBRecsInterval pIntervals);
 
         [DllImport(dllname, SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
-        private static extern CiXResult CiX_ProduseRevokeRequest([In][MarshalAs(UnmanagedType.Struct)] HCiX hAdminCtx, [MarshalAs(UnmanagedType.U4)] CixRevokeReason revocationCode, [MarshalAs(UnmanagedType.U4)] UInt32 revocationDate, [MarshalAs(UnmanagedType.U4)] UInt32 invalidityDate, [In][MarshalAs(UnmanagedType.Struct)] ref TCiXObjectRec lockedRec);
+        private static extern CiXResult CiX_ProduseRevokeRequest([In][MarshalAs(UnmanagedType.Struct)] HCiX hAdminCtx, [MarshalAs(UnmanagedType.U4)] CixRevokeReason revocationCode, [MarshalAs(UnmanagedType.U4)] UInt32 revocationDate, [MarshalAs(UnmanagedType.U4)] UInt32 invalidityDate, [In][MarshalAs(UnmanagedType.Struct)] ref TCiXObjectRec revokedRec);
 
         [DllImport(dllname, SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
         private static extern CiXResult CiX_DeleteIssuedObject([In][MarshalAs(UnmanagedType.Struct)] HCiX hAdminCtx, [In][MarshalAs(UnmanagedType.Struct)] ref TCiXObjectRec shouldBeDeleted);
@@ -435,12 +435,12 @@ namespace BelsaFen.PKI
                         {
                             // The copy uses size as written back by the second call, so the managed
                             // array matches what the library reported rather than the first estimate.
-                            byte[] _cert = new byte[size];
-                            Marshal.Copy(buf, _cert, 0, (int)size);
+                            byte[] htmlBytes = new byte[size];
+                            Marshal.Copy(buf, htmlBytes, 0, (int)size);
                             // The library returns HTML as single-byte code page 1251 text, so it is
                             // decoded with that encoding rather than UTF-8; a different code page
                             // would garble non-Latin characters.
-                            html = Encoding.GetEncoding(1251).GetString(_cert, 0, _cert.Length);
+                            html = Encoding.GetEncoding(1251).GetString(htmlBytes, 0, htmlBytes.Length);
                         }
                         Marshal.FreeHGlobal(buf);
                     }
@@ -501,11 +501,11 @@ namespace BelsaFen.PKI
             return _lastResult;
         }
 
-        public CiXResult ProduceRevokeRequest(CixRevokeReason revocationCode, DateTime revocationDate, DateTime invalidityDate, TCiXObjectRec lockedRec)
+        public CiXResult ProduceRevokeRequest(CixRevokeReason revocationCode, DateTime revocationDate, DateTime invalidityDate, TCiXObjectRec revokedRec)
         {
             // Both dates are converted to UTC and then to time_t seconds before being passed to
             // the library.
-            _lastResult = CiX_ProduseRevokeRequest(_ctx, revocationCode, CipherX509.TimeT.FromDateTime(revocationDate.ToUniversalTime()), CipherX509.TimeT.FromDateTime(invalidityDate.ToUniversalTime()), ref lockedRec);
+            _lastResult = CiX_ProduseRevokeRequest(_ctx, revocationCode, CipherX509.TimeT.FromDateTime(revocationDate.ToUniversalTime()), CipherX509.TimeT.FromDateTime(invalidityDate.ToUniversalTime()), ref revokedRec);
             return _lastResult;
         }
 
@@ -553,7 +553,7 @@ namespace BelsaFen.PKI
         #endregion
 
         /// <summary>
-        /// Проверить токен и вернуть его имя
+        /// Перечислить токены и вернуть их имена
         /// </summary>
         public static CiXResult ListTokens(TokenEnumMode tkMode, out List<string> tokensList)
         {
