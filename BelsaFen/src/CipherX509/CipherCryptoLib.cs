@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
-using UINT32 = System.Int32;
+using UINT32 = System.UInt32;
 
 namespace CipherX509
 {
