@@ -246,9 +246,7 @@ namespace TaltaTro
                     f.dwLowDateTime = BitConverter.ToInt32(fileTime, 0);
                     f.dwHighDateTime = BitConverter.ToInt32(fileTime, 4);
 
-                    var t = ConvertFileTimeToTimeStamp(f);
-
-                    tsOTP = t;
+                    tsOTP = ConvertFileTimeToTimeStamp(f);
                 }
             }
 
