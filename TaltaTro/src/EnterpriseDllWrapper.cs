@@ -432,7 +432,7 @@ namespace TaltaTro
 
         [DllImport("EnterpriseLib.dll", SetLastError = true)]
         public static extern RET_CODE PrintSoftwareVersion([Out,
-                                                              MarshalAs(UnmanagedType.LPArray)] char[] szSN,
+                                                              MarshalAs(UnmanagedType.LPArray)] char[] szVersion,
                                                               ulong qwSWVer);
 
         /// <summary>
@@ -513,16 +513,16 @@ namespace TaltaTro
         /// </summary>
         public unsafe static int GetStringSizeUni(IntPtr stringPointer, int maxCharCount)
         {
-            char* currentByte = (char*)stringPointer;
+            char* currentChar = (char*)stringPointer;
             int size = 0;
 
             while (maxCharCount > 0)
             {
-                if (*currentByte == 0)
+                if (*currentChar == 0)
                     return size;
 
                 size++;
-                currentByte++;
+                currentChar++;
                 maxCharCount--;
             }
             return size;
