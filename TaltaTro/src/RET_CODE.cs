@@ -41,10 +41,6 @@ public enum RET_CODE
     ENTLIB_ERROR_SHARING_VIOLATION          = 14,
     /* the HSM returned ERROR_UNINITIALIZED */
     ENTLIB_ERROR_UNINITIALIZED_HSM          = 15,
-    /// <summary>
-    /// Unlike its neighbours, this member has no description, so its meaning rests on the name
-    /// alone.
-    /// </summary>
     ENTLIB_ERROR_CANNOT_UNLOCK_CDROM        = 16,
     ENTLIB_ERROR_OTP_TYPE_NOT_SUPPORTED     = 17,
     /// <summary>
