@@ -56,10 +56,9 @@ namespace CRMClient2
         private void SetApplicationHeader()
         {
             var appAssembly = Assembly.GetExecutingAssembly();
-            var header = string.Format("{0} - {1} ({2})",
+            Text = string.Format("{0} - {1} ({2})",
                 VolatileStorage.Instance.LoginContext.CurrentOperator.Login, Properties.Resources.MainWindowTitle,
                 appAssembly.GetName().Version.ToString());
-            Text = header;
         }
 
         public FormMain()
@@ -161,7 +160,7 @@ namespace CRMClient2
             {
                 // HasFlag requires every bit of the entry's credential to be present in the
                 // operator's rights, not just one of them.
-                if (((AppCredentials) credentials).HasFlag(credItem.DependendCredential))
+                if (credentials.HasFlag(credItem.DependendCredential))
                 {
                     var view = credItem.TabFactoryMethod(tabControl);
                     _viewRegister.Add(view);
@@ -178,16 +177,15 @@ namespace CRMClient2
             if (tabControlViews.TabCount > 0 && tabControlViews.SelectedIndex >= 0)
             {
                 var controls =
-                    ((Control) tabControlViews.SelectedTab).Controls
+                    tabControlViews.SelectedTab.Controls
                     .Cast<Control>()
                     .Where(item => (item is ViewNavTable));
                 // Only the selected tab's direct child controls are searched, and the first
                 // ViewNavTable found is the one used.
                 if (controls.Count() > 0)
                 {
-                    var tmp = controls.First() as ViewNavTable;
-                    view = tmp;
-                    return tmp != null;
+                    view = controls.First() as ViewNavTable;
+                    return view != null;
                 }
             }
             view = null;
