@@ -84,7 +84,7 @@ namespace CRMClient2
 
             // This must come before the audit check below. Setting index 0 fires
             // comboAuditViewDeleted_SelectedIndexChanged, so the filter is built once here. It
-            // also means a CheckedChanged raised at line 89 finds a valid index instead of the -1
+            // also means a CheckedChanged raised below finds a valid index instead of the -1
             // that would reach the default branch.
             comboAuditViewDeleted.SelectedIndex = 0;
 
