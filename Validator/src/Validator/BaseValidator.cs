@@ -193,13 +193,13 @@ namespace Validator
 
         #endregion
 
-        void Sign(bool IsSign)
+        void Sign(bool isValid)
         {
             // The mark and tint change only at run time, so the designer view keeps the plain
             // black star.
             if (LicenseManager.UsageMode != LicenseUsageMode.Designtime && !DesignMode && _validateControl != null)
             {
-                if (IsSign)
+                if (isValid)
                 {
                     labelSign.ForeColor = System.Drawing.Color.Black;
                     if (_validateControl.BackColor == System.Drawing.Color.LightCoral)
@@ -225,7 +225,7 @@ namespace Validator
             Sign(_isValid);
         }
 
-        private void ShowSign(bool ValidateCheck)
+        private void ShowSign(bool checkFailed)
         {
             // Required fields always show the star; checked fields show it only when the last
             // check failed.
@@ -237,7 +237,7 @@ namespace Validator
                     break;
                 case ValidatorStyle.Check:
                     // отображаем только в случае проверки контрола
-                    Visible = ValidateCheck;
+                    Visible = checkFailed;
                     break;
             }
         }
