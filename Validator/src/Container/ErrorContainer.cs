@@ -16,7 +16,7 @@ namespace Container
             InitializeComponent();
         }
 
-        void Invalidate()
+        void ShowMessages()
         {
             labelText.Text = string.Empty;
             foreach (DictionaryEntry item in _messages)
@@ -38,7 +38,7 @@ namespace Container
         public void RemoveMessage(Control Sender)
         {
             _messages.Remove(Sender);
-            Invalidate();
+            ShowMessages();
         }
 
         #region IValidator member
@@ -47,7 +47,7 @@ namespace Container
         {
             get
             {
-                Invalidate();
+                ShowMessages();
                 // Any stored entry counts as an error, even one whose message is null and so shows
                 // no text.
                 return _messages.Count <= 0;
