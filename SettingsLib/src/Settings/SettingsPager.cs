@@ -16,7 +16,7 @@ namespace SettingsLib.Settings
         int LanguageLCID { get; set; }
 
         /// <summary>
-        /// Чи потрібно автоматично оновлювати дані при старті програми
+        /// Чи перевіряти оновлення програми під час її запуску
         /// </summary>
         bool UpdateOnAppStart { get; set; }
 
